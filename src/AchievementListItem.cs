@@ -1,0 +1,60 @@
+using UnityEngine;
+
+/// <summary>
+/// Row for one achievement: what the next level asks, the progress towards it and the level.
+/// </summary>
+public class AchievementListItem : BaseListItem
+{
+	public tk2dSlicedSprite bgSprite;
+	public tk2dSprite iconSprite;
+	public TMPro.TextMeshPro nameLabel;
+	public TMPro.TextMeshPro descLabel;
+	public TMPro.TextMeshPro progressLabel;
+	public TMPro.TextMeshPro levelLabel;
+
+	private DefAchievement mAchievementDef;
+	private DataAchievement mAchievementData;
+
+	public void Initialize(DefAchievement achievementDef)
+	{
+		mAchievementDef = achievementDef;
+		mAchievementData = achievementDef.achievementData;
+
+		iconSprite.SetSprite(achievementDef.iconName);
+		nameLabel.text = achievementDef.name;
+
+		RefreshUi();
+	}
+
+	public override float GetWidth()
+	{
+		return bgSprite.dimensions.x * transform.localScale.x;
+	}
+
+	public override float GetHeight()
+	{
+		return bgSprite.dimensions.y * transform.localScale.y;
+	}
+
+	public override void RefreshUi()
+	{
+		int level = mAchievementData.level;
+		double curValue = PlayerDataManager.Instance.ReadStat((GameStatType)mAchievementDef.gameStatTypeDefId);
+
+		levelLabel.text = L.Get("AchievementLevel").Replace("[num]", level.ToString()).Replace("[max]", mAchievementDef.maxLevel.ToString());
+
+		if (level < mAchievementDef.maxLevel)
+		{
+			double requiredValue = mAchievementDef.GetRequiredValue(level);
+			descLabel.text = mAchievementDef.GetDescription(level);
+			progressLabel.text = System.Math.Min(curValue, requiredValue).SpecialFormat() + " / " + requiredValue.SpecialFormat();
+		}
+		else
+		{
+			// Every level done: the last level's text with its goal met.
+			double requiredValue = mAchievementDef.GetRequiredValue(mAchievementDef.maxLevel - 1);
+			descLabel.text = mAchievementDef.GetDescription(mAchievementDef.maxLevel - 1);
+			progressLabel.text = requiredValue.SpecialFormat() + " / " + requiredValue.SpecialFormat();
+		}
+	}
+}

@@ -1,0 +1,263 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Runs the dig: each frame the player's DPS wears the current layer down, a tap on the dirt adds the
+/// heroes' click damage, a cleared layer pays and the next begins until the planet is complete.
+/// Created from the "ClickGame" prefab.
+/// </summary>
+public class ClickGame : PersistentSingleton<ClickGame>
+{
+	public delegate void PlanetCompleted(DefPlanet planetDef);
+	public delegate void BuyQuantityModified(int buyQuantity);
+
+	public static event PlanetCompleted OnPlanetCompleted;
+	public static event BuyQuantityModified OnBuyQuantityModified;
+
+	const float DPS_RECALCULATE_INTERVAL_S = 1f;
+
+	public tk2dUIItem dirtUiItem;
+
+	private Player mPlayer;
+	private PlanetTimeline mPlanetTimeline;
+	private DirtLayerLogic mDirtLayerLogic;
+	private GameHud mGameHud;
+	private Hero mHero;
+	private int mBuyQuantity = 1;
+	private float mRecalculateTimer;
+
+	//-- lifecycle
+
+	public override void Awake()
+	{
+		base.Awake();
+		mPlayer = new Player();
+		mGameHud = new GameHud();
+		gameObject.AddComponent<AchievementManager>();
+		gameObject.AddComponent<BuildingManager>();
+	}
+
+	void OnEnable()
+	{
+		if (dirtUiItem != null) {
+			dirtUiItem.OnClick += HandleTap;
+		}
+		PlayerDataManager.OnFossilsModified += HandleFossilsModified;
+		Player.OnDpsModified += HandleDpsModified;
+	}
+
+	void OnDisable()
+	{
+		if (dirtUiItem != null) {
+			dirtUiItem.OnClick -= HandleTap;
+		}
+		PlayerDataManager.OnFossilsModified -= HandleFossilsModified;
+		Player.OnDpsModified -= HandleDpsModified;
+	}
+
+	void Start()
+	{
+		mPlanetTimeline = new PlanetTimeline(Singleton<PlayerDataManager>.Instance.activePlanetDef);
+		mDirtLayerLogic = new DirtLayerLogic();
+		mHero = GetComponentInChildren<Hero>();
+		StartLayer();
+	}
+
+	void Update()
+	{
+		mRecalculateTimer += Time.deltaTime;
+		if (mRecalculateTimer >= DPS_RECALCULATE_INTERVAL_S) {
+			mRecalculateTimer = 0;
+			mPlayer.RecalculateDps();
+		}
+		DamageLayer(mPlayer.dps * Time.deltaTime);
+	}
+
+	void HandleFossilsModified()
+	{
+		mPlayer.RecalculateDps();
+	}
+
+	void HandleDpsModified()
+	{
+		UpdateAwayCoinsPerSecond();
+	}
+
+	//-- accessors
+
+	public Player player { get { return mPlayer; } }
+	public PlanetTimeline planetTimeline { get { return mPlanetTimeline; } }
+	public DirtLayerLogic dirtLayerLogic { get { return mDirtLayerLogic; } }
+	public GameHud gameHud { get { return mGameHud; } }
+	public int curLayerId { get { return Singleton<PlayerDataManager>.Instance.gameSave.curLayerId; } }
+	public double curLayerHp { get { return mDirtLayerLogic.curHp; } }
+	public int buyQuantity { get { return mBuyQuantity; } }
+
+	public void SetBuyQuantity(int buyQuantity)
+	{
+		mBuyQuantity = buyQuantity;
+		if (OnBuyQuantityModified != null) {
+			OnBuyQuantityModified(mBuyQuantity);
+		}
+	}
+
+	//-- digging
+
+	/// <summary>
+	/// One tap on the dirt: the heroes' click damage, counted in the tap stats.
+	/// </summary>
+	public void HandleTap()
+	{
+		PlayerDataManager playerData = Singleton<PlayerDataManager>.Instance;
+		playerData.ModifyStat(GameStatType.TAPS, 1);
+		playerData.ModifyStat(GameStatType.CUR_GAME_TAPS, 1);
+		if (mHero != null) {
+			mHero.PlayDigAnimation();
+		}
+		DamageLayer(mPlayer.ClickDamage());
+	}
+
+	private void DamageLayer(double damage)
+	{
+		if (mDirtLayerLogic == null || Singleton<PlayerDataManager>.Instance.activePlanetData.currentlyComplete) {
+			return;
+		}
+		if (mDirtLayerLogic.ApplyDamage(damage)) {
+			LayerCleared();
+		}
+	}
+
+	private void StartLayer()
+	{
+		mDirtLayerLogic.SetLayer(mPlanetTimeline, curLayerId);
+		UpdateAwayCoinsPerSecond();
+	}
+
+	/// <summary>
+	/// Pays the cleared layer's money and fossils, counts it, and starts the next layer or completes
+	/// the planet after the last diggable one.
+	/// </summary>
+	private void LayerCleared()
+	{
+		PlayerDataManager playerData = Singleton<PlayerDataManager>.Instance;
+		PlanetLayerInfo layerInfo = mDirtLayerLogic.layerInfo;
+
+		double money = Math.Round(layerInfo.money * mPlayer.layerMoneyMultiplier);
+		if (money > 0) {
+			playerData.AddMoney(money);
+		}
+		if (layerInfo.fossils > 0) {
+			playerData.AddPendingPrestigeFossils(layerInfo.fossils);
+		}
+		playerData.ModifyStat(GameStatType.TOTAL_GROUND_LAYERS_DESTROYED, 1);
+		if (layerInfo.isObsidian) {
+			playerData.ModifyStat(GameStatType.TOTAL_OBSIDIAN_LAYERS_DESTROYED, 1);
+			playerData.ModifyStat(GameStatType.CUR_GAME_OBSIDIAN_LAYERS_DESTROYED, 1);
+		}
+		else {
+			playerData.ModifyStat(GameStatType.CUR_GAME_NORMAL_GROUND_LAYERS_DESTROYED, 1);
+		}
+
+		playerData.gameSave.curLayerId++;
+		LogProgress();
+		if (curLayerId >= mPlanetTimeline.numDiggableLayers) {
+			CompletePlanet();
+		}
+		else {
+			StartLayer();
+		}
+	}
+
+	/// <summary>
+	/// Logs each 10 percent of the planet dug.
+	/// </summary>
+	private void LogProgress()
+	{
+		if (!Constants.LOG_ANALYTICS) {
+			return;
+		}
+		int numLayers = mPlanetTimeline.numDiggableLayers;
+		int percent = curLayerId * 100 / numLayers;
+		int prevPercent = (curLayerId - 1) * 100 / numLayers;
+		if (percent / 10 != prevPercent / 10) {
+			Singleton<AnalyticsManager>.Instance.LogPlanetPercentCompleteFunnel(Singleton<PlayerDataManager>.Instance.activePlanetDef, (percent / 10) * 10);
+		}
+	}
+
+	private void CompletePlanet()
+	{
+		PlayerDataManager playerData = Singleton<PlayerDataManager>.Instance;
+		DefPlanet planetDef = playerData.activePlanetDef;
+		DataPlanet planetData = playerData.activePlanetData;
+		bool firstTime = planetData.numTimesCompleted == 0;
+		planetData.currentlyComplete = true;
+		planetData.numTimesCompleted++;
+		UpdateAwayCoinsPerSecond();
+
+		if (Constants.LOG_ANALYTICS) {
+			Singleton<AnalyticsManager>.Instance.LogPlanetComplete(planetDef);
+			if (firstTime) {
+				Singleton<AnalyticsManager>.Instance.LogPlanetCompleteFirstTime(planetDef);
+			}
+		}
+		if (OnPlanetCompleted != null) {
+			OnPlanetCompleted(planetDef);
+		}
+	}
+
+	/// <summary>
+	/// What the diggers earn a second on the current layer, saved to pay the time away.
+	/// </summary>
+	private void UpdateAwayCoinsPerSecond()
+	{
+		PlayerDataManager playerData = Singleton<PlayerDataManager>.Instance;
+		if (mDirtLayerLogic == null) {
+			return;
+		}
+		PlanetLayerInfo layerInfo = mDirtLayerLogic.layerInfo;
+		if (playerData.activePlanetData.currentlyComplete || layerInfo.hp <= 0) {
+			playerData.gameSave.awayCoinsPerSecond = 0;
+			return;
+		}
+		playerData.gameSave.awayCoinsPerSecond = mPlayer.dps * layerInfo.money * mPlayer.layerMoneyMultiplier / layerInfo.hp;
+	}
+
+	//-- drops
+
+	/// <summary>
+	/// Credits the drop at once: coins as money, diamonds and fossils.
+	/// </summary>
+	public void CreateItemDrops(ItemDropType dropType, double amount, Vector3 position = default(Vector3), bool positionIsLocal = false)
+	{
+		PlayerDataManager playerData = Singleton<PlayerDataManager>.Instance;
+		switch (dropType) {
+		case ItemDropType.COIN:
+			playerData.AddMoney(amount);
+			break;
+		case ItemDropType.DIAMOND:
+			playerData.AddDiamonds((int)Math.Round(amount));
+			break;
+		case ItemDropType.ACTIVE_FOSSIL:
+			playerData.AddFossils(amount);
+			break;
+		}
+	}
+
+	public void CreateItemDrops(ItemDropType dropType, double amount, int maxNumDrops)
+	{
+		CreateItemDrops(dropType, amount);
+	}
+
+	//-- prestige
+
+	/// <summary>
+	/// Pending fossils become fossils, NUM_TIMES_PRESTIGED + 1; money, diggers, heroes and the
+	/// current-game stats start over, digging again from layer 0.
+	/// </summary>
+	public void Prestige()
+	{
+		Singleton<PlayerDataManager>.Instance.ResetForPrestige();
+		StartLayer();
+		mPlayer.RecalculateDps();
+	}
+}

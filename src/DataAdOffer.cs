@@ -1,0 +1,15 @@
+/// <summary>
+/// Save data for one ad offer.
+/// </summary>
+[System.Serializable]
+public class DataAdOffer
+{
+	public int defId { get; private set; }
+	public System.DateTime lastTimeOffered { get; set; }
+
+	public void Init(int adOfferDefId)
+	{
+		defId = adOfferDefId;
+		lastTimeOffered = System.DateTime.MinValue;
+	}
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Data for PopupDiamondStore.
+/// </summary>
+public class PopupDataDiamondStore : PopupDataBase
+{
+	//--CONSTRUCTION--
+	public PopupDataDiamondStore(UiTransitionType transitionType)
+	{
+		this.prefabName = "PopupDiamondStore";
+		this.transitionType = transitionType;
+	}
+}

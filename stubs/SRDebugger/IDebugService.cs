@@ -1,0 +1,8 @@
+// Stand-in for SRDebugger's IDebugService: what SRDebug.Instance offers.
+namespace SRDebugger.Services
+{
+	public interface IDebugService
+	{
+		void ShowBugReportSheet(ActionCompleteCallback onComplete = null, bool takeScreenshot = true, string descriptionContent = null);
+	}
+}

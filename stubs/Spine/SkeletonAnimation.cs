@@ -1,0 +1,32 @@
+// Stand-in for spine-unity's SkeletonAnimation: a Spine character whose animation state advances each frame.
+using System;
+using UnityEngine;
+
+public class SkeletonAnimation : MonoBehaviour
+{
+	[NonSerialized]
+	public Spine.AnimationState state = new Spine.AnimationState();
+	[NonSerialized]
+	public Spine.Skeleton skeleton = new Spine.Skeleton();
+	// Whether an animation set through AnimationName loops.
+	public bool loop;
+
+	// The animation on track 0; setting it plays that animation.
+	public string AnimationName
+	{
+		get
+		{
+			Spine.TrackEntry entry = state.GetCurrent(0);
+			return entry == null ? null : entry.AnimationName;
+		}
+		set
+		{
+			state.SetAnimation(0, value, loop);
+		}
+	}
+
+	void Update()
+	{
+		state.Update(Time.deltaTime);
+	}
+}

@@ -1,0 +1,465 @@
+// Stand-in for the Unity player loop: the host (or a test) calls Tick once a frame; messages go out by reflection.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public static class Engine
+	{
+		const double TIME_EPSILON = 1e-6;
+
+		internal static readonly List<GameObject> sObjects = new List<GameObject>();
+		internal static readonly List<MonoBehaviour> sBehaviours = new List<MonoBehaviour>();
+		static readonly List<Coroutine> sRoutines = new List<Coroutine>();
+		static readonly List<Timer> sTimers = new List<Timer>();
+		static readonly List<Object> sPendingDestroy = new List<Object>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> sMethods = new Dictionary<(Type, string, int), MethodInfo>();
+		static bool sInTick;
+		static bool sEndOfFramePhase;
+		static int sFrameCount;
+
+		// A delayed call (Invoke) or a delayed Destroy (method null).
+		class Timer
+		{
+			public MonoBehaviour owner;
+			public Object target;
+			public string method;
+			public double at;
+			public int frame;
+		}
+
+		//--HOST API--
+		// One frame: Time, Start, Update, coroutines, Invoke timers, tweens, LateUpdate, end-of-frame
+		// coroutines, then the destroys asked for during the frame.
+		public static void Tick(float deltaTime)
+		{
+			sInTick = true;
+			sEndOfFramePhase = false;
+			sFrameCount++;
+			Time.deltaTime = deltaTime;
+			Time.timeExact += deltaTime;
+			try
+			{
+				foreach (MonoBehaviour mb in sBehaviours.ToArray())
+				{
+					if (!mb.mEngineStarted && mb.EngineActiveAndEnabled)
+					{
+						mb.mEngineStarted = true;
+						Send(mb, "Start");
+					}
+				}
+				SendToStarted("Update");
+				foreach (Coroutine co in sRoutines.ToArray())
+				{
+					if (!co.done && !co.waitEndOfFrame && IsReady(co))
+					{
+						Step(co);
+					}
+				}
+				foreach (Timer t in sTimers.ToArray())
+				{
+					if (sFrameCount > t.frame && Time.timeExact + TIME_EPSILON >= t.at && sTimers.Remove(t))
+					{
+						RunTimer(t);
+					}
+				}
+				DG.Tweening.DOTween.ManualUpdate(deltaTime, deltaTime);
+				SendToStarted("LateUpdate");
+				sEndOfFramePhase = true;
+				foreach (Coroutine co in sRoutines.ToArray())
+				{
+					if (!co.done && co.waitEndOfFrame && sFrameCount >= co.waitFrame)
+					{
+						Step(co);
+					}
+				}
+				while (sPendingDestroy.Count > 0)
+				{
+					Object[] pending = sPendingDestroy.ToArray();
+					sPendingDestroy.Clear();
+					foreach (Object obj in pending)
+					{
+						DestroyNow(obj);
+					}
+				}
+			}
+			finally
+			{
+				sInTick = false;
+				sEndOfFramePhase = false;
+			}
+		}
+
+		public static void Pause(bool paused)
+		{
+			SendToAll("OnApplicationPause", paused);
+		}
+
+		// Destroys every object (kept ones too, with OnDisable/OnDestroy), clears the scene, timers,
+		// caches and recorded lists, and sets Time back to 0.
+		public static void Reset()
+		{
+			sInTick = false;
+			sEndOfFramePhase = false;
+			foreach (GameObject go in sObjects.ToArray())
+			{
+				if (go.transform.parent is null)
+				{
+					DestroyNow(go);
+				}
+			}
+			sObjects.Clear();
+			sBehaviours.Clear();
+			sRoutines.Clear();
+			sTimers.Clear();
+			sPendingDestroy.Clear();
+			sFrameCount = 0;
+			Time.deltaTime = 0f;
+			Time.timeExact = 0;
+			SceneManagement.SceneManager.EngineReset();
+			Resources.EngineReset();
+			Application.openedUrls.Clear();
+			AudioSource.played.Clear();
+			Analytics.Analytics.events.Clear();
+		}
+
+		//--MESSAGES--
+		static MethodInfo FindMethod(Type type, string name, Type[] parameters)
+		{
+			var key = (type, name, parameters.Length);
+			MethodInfo found;
+			if (sMethods.TryGetValue(key, out found))
+			{
+				return found;
+			}
+			const BindingFlags FLAGS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			for (Type t = type; t != null && found == null; t = t.BaseType)
+			{
+				found = t.GetMethod(name, FLAGS, null, parameters, null);
+			}
+			sMethods[key] = found;
+			return found;
+		}
+
+		static void Call(MonoBehaviour mb, MethodInfo method, object[] args)
+		{
+			try
+			{
+				method.Invoke(mb, args);
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogError(e.InnerException);
+			}
+		}
+
+		// Calls the most-derived declaration of the message, at any access level.
+		internal static void Send(MonoBehaviour mb, string message, params object[] args)
+		{
+			if (mb.mEngineDestroyed || mb.gameObject is null || mb.gameObject.mEngineAsset)
+			{
+				return;
+			}
+			Type[] types = args.Length == 0 ? Type.EmptyTypes : Array.ConvertAll(args, a => a.GetType());
+			MethodInfo method = FindMethod(mb.GetType(), message, types);
+			if (method != null)
+			{
+				Call(mb, method, args);
+			}
+		}
+
+		internal static void SendToAll(string message, params object[] args)
+		{
+			foreach (MonoBehaviour mb in sBehaviours.ToArray())
+			{
+				Send(mb, message, args);
+			}
+		}
+
+		static void SendToStarted(string message)
+		{
+			foreach (MonoBehaviour mb in sBehaviours.ToArray())
+			{
+				if (mb.mEngineStarted && mb.EngineActiveAndEnabled)
+				{
+					Send(mb, message);
+				}
+			}
+		}
+
+		// Awake at once; OnEnable when active and enabled.
+		internal static void Awaken(Component c)
+		{
+			MonoBehaviour mb = c as MonoBehaviour;
+			if (mb is null || c.gameObject.mEngineAsset)
+			{
+				return;
+			}
+			Send(mb, "Awake");
+			if (mb.EngineActiveAndEnabled)
+			{
+				Send(mb, "OnEnable");
+			}
+		}
+
+		// The object's active-in-hierarchy state changed: OnEnable or OnDisable for the enabled
+		// behaviours below it; deactivation stops their coroutines.
+		internal static void ActiveChanged(GameObject go, bool active)
+		{
+			List<GameObject> affected = new List<GameObject>();
+			CollectActive(go, affected, true);
+			foreach (GameObject g in affected)
+			{
+				foreach (Component c in g.EngineComponents.ToArray())
+				{
+					MonoBehaviour mb = c as MonoBehaviour;
+					if (mb is null || !mb.enabled)
+					{
+						continue;
+					}
+					if (!active)
+					{
+						StopAllCoroutines(mb);
+					}
+					Send(mb, active ? "OnEnable" : "OnDisable");
+				}
+			}
+		}
+
+		static void CollectActive(GameObject go, List<GameObject> into, bool isRoot)
+		{
+			if (!isRoot && !go.activeSelf)
+			{
+				return;
+			}
+			into.Add(go);
+			for (int i = 0; i < go.transform.childCount; i++)
+			{
+				CollectActive(go.transform.GetChild(i).gameObject, into, false);
+			}
+		}
+
+		//--DESTROY--
+		internal static void Destroy(Object obj, float delay)
+		{
+			if (Object.IsNull(obj))
+			{
+				return;
+			}
+			if (delay > 0f)
+			{
+				AddTimer(null, obj, null, delay);
+			}
+			else if (sInTick)
+			{
+				if (!sPendingDestroy.Contains(obj))
+				{
+					sPendingDestroy.Add(obj);
+				}
+			}
+			else
+			{
+				DestroyNow(obj);
+			}
+		}
+
+		internal static void DestroyNow(Object obj)
+		{
+			if (Object.IsNull(obj))
+			{
+				return;
+			}
+			GameObject go = obj as GameObject;
+			Component comp = obj as Component;
+			if (go is not null)
+			{
+				List<GameObject> tree = new List<GameObject>();
+				CollectActive(go, tree, true);
+				if (go.activeInHierarchy)
+				{
+					foreach (GameObject g in tree)
+					{
+						foreach (Component c in g.EngineComponents.ToArray())
+						{
+							if (c is MonoBehaviour && ((MonoBehaviour)c).enabled)
+							{
+								Send((MonoBehaviour)c, "OnDisable");
+							}
+						}
+					}
+				}
+				tree.Clear();
+				CollectAll(go, tree);
+				foreach (GameObject g in tree)
+				{
+					foreach (Component c in g.EngineComponents.ToArray())
+					{
+						if (c is MonoBehaviour)
+						{
+							Send((MonoBehaviour)c, "OnDestroy");
+						}
+					}
+				}
+				foreach (GameObject g in tree)
+				{
+					foreach (Component c in g.EngineComponents)
+					{
+						Forget(c);
+					}
+					g.mEngineDestroyed = true;
+					sObjects.Remove(g);
+				}
+				go.transform.EngineDetachFromParent();
+			}
+			else if (comp is not null)
+			{
+				if (comp is Transform)
+				{
+					return;
+				}
+				MonoBehaviour mb = comp as MonoBehaviour;
+				if (mb is not null)
+				{
+					if (mb.EngineActiveAndEnabled)
+					{
+						Send(mb, "OnDisable");
+					}
+					Send(mb, "OnDestroy");
+				}
+				Forget(comp);
+				comp.gameObject.EngineDetach(comp);
+			}
+			else
+			{
+				obj.mEngineDestroyed = true;
+			}
+		}
+
+		static void CollectAll(GameObject go, List<GameObject> into)
+		{
+			into.Add(go);
+			for (int i = 0; i < go.transform.childCount; i++)
+			{
+				CollectAll(go.transform.GetChild(i).gameObject, into);
+			}
+		}
+
+		static void Forget(Component c)
+		{
+			c.mEngineDestroyed = true;
+			MonoBehaviour mb = c as MonoBehaviour;
+			if (mb is not null)
+			{
+				sBehaviours.Remove(mb);
+				StopAllCoroutines(mb);
+				CancelTimers(mb);
+			}
+		}
+
+		//--COROUTINES--
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+		{
+			Coroutine co = new Coroutine(owner, routine);
+			sRoutines.Add(co);
+			Step(co);
+			return co;
+		}
+
+		internal static void StopCoroutine(Coroutine co)
+		{
+			co.done = true;
+			sRoutines.Remove(co);
+		}
+
+		internal static void StopAllCoroutines(MonoBehaviour owner)
+		{
+			foreach (Coroutine co in sRoutines.ToArray())
+			{
+				if (ReferenceEquals(co.owner, owner))
+				{
+					StopCoroutine(co);
+				}
+			}
+		}
+
+		static bool IsReady(Coroutine co)
+		{
+			return sFrameCount >= co.waitFrame && Time.timeExact + TIME_EPSILON >= co.waitUntil && (co.waitFor == null || co.waitFor.done);
+		}
+
+		// Runs the routine to its next yield and records what it waits for.
+		static void Step(Coroutine co)
+		{
+			if (Object.IsNull(co.owner))
+			{
+				StopCoroutine(co);
+				return;
+			}
+			try
+			{
+				if (!co.routine.MoveNext())
+				{
+					StopCoroutine(co);
+					return;
+				}
+			}
+			catch (Exception e)
+			{
+				Debug.LogError(e);
+				StopCoroutine(co);
+				return;
+			}
+			object yielded = co.routine.Current;
+			co.waitFor = null;
+			co.waitEndOfFrame = false;
+			co.waitUntil = 0;
+			co.waitFrame = sFrameCount + 1;
+			if (yielded is WaitForSeconds)
+			{
+				co.waitUntil = Time.timeExact + ((WaitForSeconds)yielded).seconds;
+			}
+			else if (yielded is WaitForEndOfFrame)
+			{
+				co.waitEndOfFrame = true;
+				co.waitFrame = sInTick && !sEndOfFramePhase ? sFrameCount : sFrameCount + 1;
+			}
+			else if (yielded is Coroutine)
+			{
+				co.waitFor = (Coroutine)yielded;
+			}
+			else if (yielded is IEnumerator)
+			{
+				co.waitFor = StartCoroutine(co.owner, (IEnumerator)yielded);
+			}
+		}
+
+		//--TIMERS--
+		internal static void AddTimer(MonoBehaviour owner, Object target, string method, float delay)
+		{
+			sTimers.Add(new Timer { owner = owner, target = target, method = method, at = Time.timeExact + delay, frame = sFrameCount });
+		}
+
+		internal static void CancelTimers(MonoBehaviour owner)
+		{
+			sTimers.RemoveAll(t => ReferenceEquals(t.owner, owner));
+		}
+
+		static void RunTimer(Timer t)
+		{
+			if (t.method == null)
+			{
+				Destroy(t.target, 0f);
+				return;
+			}
+			MethodInfo method = FindMethod(t.owner.GetType(), t.method, Type.EmptyTypes);
+			if (method == null)
+			{
+				Debug.LogError("Trying to Invoke method: " + t.owner.GetType().Name + "." + t.method + " couldn't be called.");
+				return;
+			}
+			Call(t.owner, method, null);
+		}
+	}
+}

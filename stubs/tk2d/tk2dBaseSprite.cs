@@ -1,0 +1,63 @@
+// Stand-in for 2D Toolkit's tk2dBaseSprite: keeps the collection, sprite, color and sorting order it is given.
+using UnityEngine;
+
+public class tk2dBaseSprite : MonoBehaviour
+{
+	tk2dSpriteCollectionData mCollection;
+	int mSpriteId;
+	string mSpriteName;
+	Color mColor = Color.white;
+	int mSortingOrder;
+
+	public tk2dSpriteCollectionData Collection
+	{
+		get { return mCollection; }
+	}
+
+	public int spriteId
+	{
+		get { return mSpriteId; }
+	}
+
+	// Name of the shown sprite in its collection.
+	public string spriteName
+	{
+		get { return mSpriteName; }
+	}
+
+	public Color color
+	{
+		get { return mColor; }
+		set { mColor = value; }
+	}
+
+	public int SortingOrder
+	{
+		get { return mSortingOrder; }
+		set { mSortingOrder = value; }
+	}
+
+	//--SPRITE--
+	// By name within the current collection; false when the sprite has no collection yet.
+	public bool SetSprite(string name)
+	{
+		if (mCollection == null)
+		{
+			return false;
+		}
+		return SetSprite(mCollection, mCollection.GetSpriteIdByName(name));
+	}
+
+	public bool SetSprite(tk2dSpriteCollectionData newCollection, string name)
+	{
+		return SetSprite(newCollection, newCollection.GetSpriteIdByName(name));
+	}
+
+	public bool SetSprite(tk2dSpriteCollectionData newCollection, int newSpriteId)
+	{
+		mCollection = newCollection;
+		mSpriteId = newSpriteId;
+		mSpriteName = newCollection.GetSpriteNameById(newSpriteId);
+		return mSpriteName != null;
+	}
+}

@@ -1,0 +1,14 @@
+// Stand-in for 2D Toolkit's tk2dSlicedSprite: a 9-sliced sprite that keeps its dimensions.
+using UnityEngine;
+
+public class tk2dSlicedSprite : tk2dBaseSprite
+{
+	// tk2d's default size of a new sliced sprite.
+	Vector2 mDimensions = new Vector2(50, 50);
+
+	public Vector2 dimensions
+	{
+		get { return mDimensions; }
+		set { mDimensions = value; }
+	}
+}
