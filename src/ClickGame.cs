@@ -22,7 +22,7 @@ public class ClickGame : PersistentSingleton<ClickGame>
 	private PlanetTimeline mPlanetTimeline;
 	private DirtLayerLogic mDirtLayerLogic;
 	private GameHud mGameHud;
-	private Hero mHero;
+	[SerializeField] private Hero mHero;
 	private int mBuyQuantity = 1;
 	private float mRecalculateTimer;
 
@@ -59,7 +59,6 @@ public class ClickGame : PersistentSingleton<ClickGame>
 	{
 		mPlanetTimeline = new PlanetTimeline(Singleton<PlayerDataManager>.Instance.activePlanetDef);
 		mDirtLayerLogic = new DirtLayerLogic();
-		mHero = GetComponentInChildren<Hero>();
 		StartLayer();
 	}
 

@@ -132,7 +132,17 @@ public class GameSaveManager
     private bool InternalWriteFile(string fileName)
     {
         BinaryFormatter binaryFormatter = new BinaryFormatter();
-        FileStream saveFile = File.Create(fileName);
+        FileStream saveFile = null;
+
+        try
+        {
+            saveFile = File.Create(fileName);
+        }
+        catch(System.Exception)
+        {
+            ShowOutOfSpaceErrorPopup();
+            return false;
+        }
 
         try
         {

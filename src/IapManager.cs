@@ -67,6 +67,8 @@ public class IapManager : MonoBehaviour
 			{
 				PlayerDataManager.Instance.AddDiamonds(cashStoreItemDef.quantity);
 			}
+			// The starter pack's stat counts too.
+			ClickGame.Instance.player.RecalculateDps();
 			PlayerDataManager.Instance.SetStarterPackPurchased();
 		}
 	}

@@ -31,7 +31,7 @@ public class Player
 
 	/// <summary>
 	/// Sums the effects of the given stat type over owned artifacts, built building levels, bought
-	/// digger upgrades, bought stat mods and claimed ad rewards.
+	/// digger upgrades, bought stat mods (the starter pack too) and claimed ad rewards.
 	/// </summary>
 	public double ReadStat(PlayerStatType statType)
 	{
@@ -54,7 +54,7 @@ public class Player
 			}
 		}
 		foreach (DefCashStoreItem def in defs.GetCashStoreItemDefs()) {
-			if (def.isPlayerStatMod && def.playerStatTypeDefId == statId && def.cashStoreItemData.numPurchased > 0) {
+			if (!def.isDiamondPack && def.playerStatTypeDefId == statId && def.cashStoreItemData.numPurchased > 0) {
 				total += def.effectAmount;
 			}
 		}

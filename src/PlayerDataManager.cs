@@ -146,6 +146,8 @@ public class PlayerDataManager : PersistentSingleton<PlayerDataManager>
 	{
 		mGameSave.diamonds += amount;
 		ModifyStat(GameStatType.DIAMONDS_EARNED, amount);
+		// Diamonds pay for buildings, so the first ones earned open the building list.
+		SetFlag(FlagType.SHOW_BUILDING_LIST_ITEMS);
 		if (OnDiamondsModified != null) {
 			OnDiamondsModified(mGameSave.diamonds, amount);
 		}

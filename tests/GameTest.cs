@@ -26,10 +26,13 @@ public abstract class GameTest : IDisposable
 
 	public void Dispose()
 	{
+		System.Collections.Generic.List<Exception> errors = new System.Collections.Generic.List<Exception>(Engine.errors);
 		Engine.Reset();
 		if (Directory.Exists(saveDir)) {
 			Directory.Delete(saveDir, true);
 		}
+		// A message or coroutine that threw fails the test, though the engine carries on.
+		Assert.Empty(errors);
 	}
 
 	protected static void Frames(float seconds)

@@ -7,15 +7,12 @@ public static class AppStore
 	const string DEFAULT_PRICE = "$0.99";
 	static readonly Dictionary<string, string> sPrices = new Dictionary<string, string>
 	{
-		{ "starterpack", "$2.99" },
-		{ "diamondpack1", "$1.99" },
-		{ "diamondpack2", "$4.99" },
-		{ "diamondpack3", "$9.99" },
-		{ "diamondpack4", "$19.99" },
-		{ "diamondpack5", "$49.99" },
-		{ "statmod1", "$2.99" },
-		{ "statmod2", "$4.99" },
-		{ "statmod3", "$9.99" },
+		{ "com.example.digging.starterpack", "$2.99" },
+		{ "com.example.digging.diamonds_small", "$1.99" },
+		{ "com.example.digging.diamonds_medium", "$9.99" },
+		{ "com.example.digging.diamonds_large", "$19.99" },
+		{ "com.example.digging.double_damage", "$4.99" },
+		{ "com.example.digging.double_money", "$4.99" },
 	};
 	static bool sPays;
 

@@ -20,6 +20,9 @@ namespace UnityEngine
 		static bool sEndOfFramePhase;
 		static int sFrameCount;
 
+		// Exceptions thrown by messages and coroutines: logged and kept, as the frame goes on (tests read them).
+		public static readonly List<Exception> errors = new List<Exception>();
+
 		// A delayed call (Invoke) or a delayed Destroy (method null).
 		class Timer
 		{
@@ -112,6 +115,7 @@ namespace UnityEngine
 			}
 			sObjects.Clear();
 			sBehaviours.Clear();
+			errors.Clear();
 			sRoutines.Clear();
 			sTimers.Clear();
 			sPendingDestroy.Clear();
@@ -151,6 +155,7 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
+				errors.Add(e.InnerException);
 				Debug.LogError(e.InnerException);
 			}
 		}
@@ -407,6 +412,7 @@ namespace UnityEngine
 			}
 			catch (Exception e)
 			{
+				errors.Add(e);
 				Debug.LogError(e);
 				StopCoroutine(co);
 				return;

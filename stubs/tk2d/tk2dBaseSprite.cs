@@ -38,11 +38,12 @@ public class tk2dBaseSprite : MonoBehaviour
 	}
 
 	//--SPRITE--
-	// By name within the current collection; false when the sprite has no collection yet.
+	// By name within the current collection; a sprite with no collection yet (a placeholder) keeps the name and answers false.
 	public bool SetSprite(string name)
 	{
 		if (mCollection == null)
 		{
+			mSpriteName = name;
 			return false;
 		}
 		return SetSprite(mCollection, mCollection.GetSpriteIdByName(name));

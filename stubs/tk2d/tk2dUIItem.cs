@@ -10,12 +10,20 @@ public class tk2dUIItem : MonoBehaviour
 	public event Action<tk2dUIItem> OnClickUIItem;
 	public event Action OnRelease;
 
-	// One press and release over the item; an item that is not active in the scene gets no input.
+	// One press and release over the item; an item that is not active and enabled in the scene, or whose object's
+	// collider is switched off, gets no input.
 	public void SimulateClick()
 	{
-		if (!gameObject.activeInHierarchy)
+		if (!EngineActiveAndEnabled)
 		{
 			return;
+		}
+		foreach (Component c in gameObject.EngineComponents)
+		{
+			if (c is Collider && !((Collider)c).enabled)
+			{
+				return;
+			}
 		}
 		if (OnDown != null)
 		{
