@@ -21,12 +21,14 @@ public class ArtifactsScrollingList : BaseVerticalScrollingList
         base.OnEnable();
         PlayerDataManager.OnFossilsModified += HandleFossilsModified;
         PopupBuyArtifacts.OnArtifactPurchased += HandleArtifactPurchased;
+        AdMediationManagerMobile.OnRewardedVideoWatched += HandleRewardedVideoWatched;
 	}
 
 	void OnDisable()
 	{
         PlayerDataManager.OnFossilsModified -= HandleFossilsModified;
         PopupBuyArtifacts.OnArtifactPurchased -= HandleArtifactPurchased;
+        AdMediationManagerMobile.OnRewardedVideoWatched -= HandleRewardedVideoWatched;
 	}
 
 	//=========================================================================================

@@ -136,7 +136,8 @@ public class GameSave
 		lastSaveTime = DateTime.UtcNow;
 		timeDoubleAwayCoinsAdOffered = DateTime.MinValue;
 		timeArtifactRerollAdWatched = DateTime.MinValue;
-		starterPackOfferStartTime = DateTime.UtcNow;
+		// No limited-time starter pack offer has started, so the store offers the pack.
+		starterPackOfferStartTime = DateTime.MinValue;
 		starterPackPurchased = false;
 		useScientificNotation = false;
 		allowAnalytics = true;

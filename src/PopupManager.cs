@@ -15,11 +15,12 @@ public class PopupManager : PersistentSingleton<PopupManager>
 	//--EXTERNAL METHODS--
 	/// <summary>
 	/// The overlay arguments (a darkness overlay, its alpha and a delay) describe the show
-	/// transition, which is not animated here: the popup shows at once.
+	/// transition, which is not animated here: the popup shows at once. Data naming no prefab (a plain
+	/// PopupDataBase, as the core sample comic takes) shows the prefab named after T.
 	/// </summary>
 	public T ShowPopupOnStack<T>(PopupDataBase popupData, bool showDarknessOverlay = true, float darknessOverlayAlpha = 0.8f, float delay = 0f) where T : PopupBase
 	{
-		T popup = Helpers.CreateInstance<T>(popupData.prefabName, transform);
+		T popup = Helpers.CreateInstance<T>(popupData.prefabName ?? typeof(T).Name, transform);
 		mPopupStack.Add(popup);
 		popup.SetData(popupData);
 		return popup;

@@ -20,6 +20,8 @@ public abstract class GameTest : IDisposable
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", saveDir);
 		Engine.Reset();
 		GameSaveManager.SAVES_DISABLED_DUE_TO_NO_DISK_SPACE = false;
+		AppStore.SetPaysForTest(false);
+		AdNetwork.SetRewardedVideoReadyForTest(true);
 		Screen.width = 750;
 		Screen.height = 1334;
 	}

@@ -29,8 +29,8 @@ public class StoreTests : GameTest
 		StartGame();
 		PopupDiamondStore store = OpenStore();
 
-		// A new save: the limited-time starter pack offer still runs, so it is not in the store yet.
-		Assert.Equal(new[] { "Free Diamonds", "Diamond Boosts", "Permanent Upgrades", "Diamond Packs" }, Headers(store));
+		Assert.Equal(new[] { "Special Offers", "Free Diamonds", "Diamond Boosts", "Permanent Upgrades", "Diamond Packs" }, Headers(store));
+		Assert.Equal("$2.99", Items<BuyStarterPackListItem>(store)[0].currencyLabel.text);
 		Assert.Single(Items<TwitterListItem>(store));
 		Assert.Single(Items<FacebookListItem>(store));
 		Assert.Single(Items<MoreGamesListItem>(store));
@@ -42,15 +42,13 @@ public class StoreTests : GameTest
 		store.closeButton.SimulateClick();
 		Assert.Equal(0, Singleton<PopupManager>.Instance.numPopupsOnStack);
 
-		// Offer over, free diamonds all taken, a hero skill cooling down.
-		Data.gameSave.starterPackOfferStartTime = DateTime.MinValue;
+		// Free diamonds all taken, a hero skill cooling down.
 		Data.SetFlag(FlagType.FOLLOWED_ON_TWITTER);
 		Data.SetFlag(FlagType.LIKED_ON_FACEBOOK);
 		Data.SetFlag(FlagType.MORE_GAMES_CLICKED);
 		Game.gameHud.heroSkillManager.StartCooldown(0, 60);
 		store = OpenStore();
 		Assert.Equal(new[] { "Special Offers", "Diamond Boosts", "Permanent Upgrades", "Diamond Packs" }, Headers(store));
-		Assert.Equal("$2.99", Items<BuyStarterPackListItem>(store)[0].currencyLabel.text);
 		Assert.Equal(4, Items<DiamondBoostListItem>(store).Length);
 	}
 
@@ -88,7 +86,6 @@ public class StoreTests : GameTest
 	public void PaidStoreGivesEachItemOnceAndLogsIt()
 	{
 		StartGame();
-		Data.gameSave.starterPackOfferStartTime = DateTime.MinValue;
 		PopupDiamondStore store = OpenStore();
 		CashStorePlayerStatModListItem statMod = Items<CashStorePlayerStatModListItem>(store)[0];
 		AppStore.SetPaysForTest(true);
@@ -121,7 +118,6 @@ public class StoreTests : GameTest
 	public void UnpaidAnswerGivesNothingAndClosesTheWaitingDialog()
 	{
 		StartGame();
-		Data.gameSave.starterPackOfferStartTime = DateTime.MinValue;
 		PopupDiamondStore store = OpenStore();
 		CashStorePlayerStatModListItem statMod = Items<CashStorePlayerStatModListItem>(store)[0];
 		ModalDialogManager dialogs = Singleton<ModalDialogManager>.Instance;

@@ -19,4 +19,14 @@ public static class SRDebug
 			sInstance = new DebugService();
 		}
 	}
+
+	// For Engine.Reset: not started, the settings on, the bug-report server online and empty.
+	public static void EngineReset()
+	{
+		sInstance = null;
+		SRDebugger.Settings.Instance.IsEnabled = true;
+		SRDebugger.Settings.Instance.AutoLoad = true;
+		BugReportServer.reports.Clear();
+		BugReportServer.online = true;
+	}
 }

@@ -127,6 +127,7 @@ namespace UnityEngine
 			Application.openedUrls.Clear();
 			AudioSource.played.Clear();
 			Analytics.Analytics.events.Clear();
+			global::SRDebug.EngineReset();
 		}
 
 		//--MESSAGES--
