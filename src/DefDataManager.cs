@@ -148,14 +148,12 @@ public class DefDataManager : PersistentSingleton<DefDataManager>
 	public List<DefAdReward> GetAdRewardDefs() { return mAdRewardDefs; }
 	public DefAdReward GetAdRewardDef(int defId) { return mAdRewardDefs[defId]; }
 	public List<DefAdOffer> GetAdOfferDefs() { return mAdOfferDefs; }
-	public DefAdOffer GetAdOfferDef(int defId) { return mAdOfferDefs[defId]; }
 	public List<DefCashStoreItem> GetCashStoreItemDefs() { return mCashStoreItemDefs; }
 	public DefCashStoreItem GetCashStoreItemDef(int defId) { return mCashStoreItemDefs[defId]; }
 	public List<DefDiamondBoost> GetDiamondBoostDefs() { return mDiamondBoostDefs; }
 	public DefDiamondBoost GetDiamondBoostDef(int defId) { return mDiamondBoostDefs[defId]; }
 	public List<DefGameStatType> GetGameStatTypeDefs() { return mGameStatTypeDefs; }
 	public DefGameStatType GetGameStatTypeDef(int defId) { return mGameStatTypeDefs[defId]; }
-	public List<DefItemDrop> GetItemDropDefs() { return mItemDropDefs; }
 	public DefItemDrop GetItemDropDef(int defId) { return mItemDropDefs[defId]; }
 	public List<DefPlanetRegion> GetPlanetRegionDefs() { return mPlanetRegionDefs; }
 	public List<DefPlanet> GetPlanetDefs() { return mPlanetDefs; }

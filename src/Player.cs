@@ -93,7 +93,6 @@ public class Player
 
 	public double dps { get { return mDps; } }
 	public double totalDiggerDamageMultiplier { get { return mTotalDiggerDamageMultiplier; } }
-	public double totalHeroDamageMultiplier { get { return mTotalHeroDamageMultiplier; } }
 
 	/// <summary>
 	/// Product of the effects of the digger's bought DiggerDpsMultiplier upgrades (1 when none).

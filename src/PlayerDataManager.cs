@@ -30,7 +30,6 @@ public class PlayerDataManager : PersistentSingleton<PlayerDataManager>
 
 	private GameSaveManager mGameSaveManager;
 	private GameSave mGameSave;
-	private string mCurSongName;
 
 	//-- lifecycle
 
@@ -401,11 +400,8 @@ public class PlayerDataManager : PersistentSingleton<PlayerDataManager>
 
 	//-- music
 
-	public string curSongName { get { return mCurSongName; } }
-
 	public void PlaySong(string songName)
 	{
-		mCurSongName = songName;
 		AudioSource.PlayClipAtPoint(songName, Vector3.zero);
 	}
 }

@@ -9,7 +9,6 @@ public class AdTests : GameTest
 
 	static PopupAwayCoins AwayAnHour(out double expectedCoins)
 	{
-		AdNetwork.SetRewardedVideoReadyForTest(true);
 		StartGame();
 		Data.AddMoney(5);
 		Data.LevelUpDigger(Singleton<DefDataManager>.Instance.GetDiggerDefs()[0], 1);
@@ -25,7 +24,6 @@ public class AdTests : GameTest
 	[Fact]
 	public void WatchedVideoCountsSetsTheFlagAndIsAnnounced()
 	{
-		AdNetwork.SetRewardedVideoReadyForTest(true);
 		StartGame();
 		int announced = 0;
 		AdMediationManagerMobile.RewardedVideoWatched handler = () => announced++;
@@ -88,24 +86,18 @@ public class AdTests : GameTest
 		double expected;
 		PopupAwayCoins popup = AwayAnHour(out expected);
 		AdNetwork.SetRewardedVideoReadyForTest(false);
-		try {
-			double money = Data.curMoney;
-			popup.claimButton.SimulateClick();
+		double money = Data.curMoney;
+		popup.claimButton.SimulateClick();
 
-			Assert.Equal(money + expected, Data.curMoney);
-			Assert.Equal(0, Data.pendingAwayCoins);
-			Assert.Equal(0, Singleton<PopupManager>.Instance.numPopupsOnStack);
-			Assert.True(Data.shouldOfferDoubleAwayCoinsAd);
-		}
-		finally {
-			AdNetwork.SetRewardedVideoReadyForTest(true);
-		}
+		Assert.Equal(money + expected, Data.curMoney);
+		Assert.Equal(0, Data.pendingAwayCoins);
+		Assert.Equal(0, Singleton<PopupManager>.Instance.numPopupsOnStack);
+		Assert.True(Data.shouldOfferDoubleAwayCoinsAd);
 	}
 
 	[Fact]
 	public void WatchedVideosFillTheRewardRowsWhichAreClaimedOrPaidFor()
 	{
-		AdNetwork.SetRewardedVideoReadyForTest(true);
 		StartGame();
 		AdRewardsScrollingList list = Helpers.CreateInstance<AdRewardsScrollingList>("AdRewardsScrollingList", Game.transform);
 		Frames(0.1f);
@@ -136,7 +128,6 @@ public class AdTests : GameTest
 	[Fact]
 	public void DecreaseBuildTimeYesHandsTheAdResultToTheCallerAndNoOnlyDismisses()
 	{
-		AdNetwork.SetRewardedVideoReadyForTest(true);
 		StartGame();
 		PopupManager popups = Singleton<PopupManager>.Instance;
 		int calls = 0;

@@ -32,10 +32,5 @@ namespace UnityEngine
 		{
 			Engine.AddTimer(this, this, methodName, time);
 		}
-
-		public void CancelInvoke()
-		{
-			Engine.CancelTimers(this);
-		}
 	}
 }
