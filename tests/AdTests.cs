@@ -5,7 +5,7 @@ using Xunit;
 
 public class AdTests : GameTest
 {
-	//-- a digger earning, an hour away, and the away popup made from its prefab
+	//-- a digger earning, an hour away, and the away popup
 
 	static PopupAwayCoins AwayAnHour(out double expectedCoins)
 	{
@@ -14,11 +14,10 @@ public class AdTests : GameTest
 		Data.LevelUpDigger(Singleton<DefDataManager>.Instance.GetDiggerDefs()[0], 1);
 		Frames(0.1f);
 		expectedCoins = Math.Round(3600 * Data.gameSave.awayCoinsPerSecond);
-		PopupAwayCoins popup = Helpers.CreateInstance<PopupAwayCoins>("PopupAwayCoins", Singleton<PopupManager>.Instance.transform);
 		UnityEngine.Engine.Pause(true);
 		Data.gameSave.lastSaveTime = DateTime.UtcNow.AddHours(-1);
 		UnityEngine.Engine.Pause(false);
-		return popup;
+		return Singleton<PopupManager>.Instance.ShowPopupOnStack<PopupAwayCoins>(new PopupDataBase());
 	}
 
 	[Fact]

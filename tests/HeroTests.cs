@@ -4,14 +4,9 @@ using Xunit;
 
 public class HeroTests : GameTest
 {
-	class PrestigeDetailsData : PopupDataBase
-	{
-		public PrestigeDetailsData() { prefabName = "PopupPrestigeDetails"; }
-	}
-
 	static PopupPrestigeDetails ShowPrestigeDetails()
 	{
-		return Singleton<PopupManager>.Instance.ShowPopupOnStack<PopupPrestigeDetails>(new PrestigeDetailsData());
+		return Singleton<PopupManager>.Instance.ShowPopupOnStack<PopupPrestigeDetails>(new PopupDataBase());
 	}
 
 	[Fact]
