@@ -43,18 +43,12 @@ public class AchievementListItem : BaseListItem
 
 		levelLabel.text = L.Get("AchievementLevel").Replace("[num]", level.ToString()).Replace("[max]", mAchievementDef.maxLevel.ToString());
 
-		if (level < mAchievementDef.maxLevel)
-		{
-			double requiredValue = mAchievementDef.GetRequiredValue(level);
-			descLabel.text = mAchievementDef.GetDescription(level);
-			progressLabel.text = System.Math.Min(curValue, requiredValue).SpecialFormat() + " / " + requiredValue.SpecialFormat();
-		}
-		else
-		{
-			// Every level done: the last level's text with its goal met.
-			double requiredValue = mAchievementDef.GetRequiredValue(mAchievementDef.maxLevel - 1);
-			descLabel.text = mAchievementDef.GetDescription(mAchievementDef.maxLevel - 1);
-			progressLabel.text = requiredValue.SpecialFormat() + " / " + requiredValue.SpecialFormat();
-		}
+		// Every level done: the last level's text with its goal met.
+		bool allLevelsDone = level >= mAchievementDef.maxLevel;
+		int shownLevel = allLevelsDone ? mAchievementDef.maxLevel - 1 : level;
+		double requiredValue = mAchievementDef.GetRequiredValue(shownLevel);
+		double progressValue = allLevelsDone ? requiredValue : System.Math.Min(curValue, requiredValue);
+		descLabel.text = mAchievementDef.GetDescription(shownLevel);
+		progressLabel.text = progressValue.SpecialFormat() + " / " + requiredValue.SpecialFormat();
 	}
 }

@@ -6,20 +6,14 @@ using UnityEngine;
 /// </summary>
 public abstract class AdMediationManagerBase : MonoBehaviour
 {
-	private static AdMediationManagerBase mManager;
-
 	/// <summary>
-	/// The instance that woke last; made through Singleton when none lives yet.
+	/// The one instance, made through Singleton when none lives yet.
 	/// </summary>
 	public static AdMediationManagerBase manager
 	{
 		get
 		{
-			if (mManager == null)
-			{
-				return Singleton<AdMediationManagerBase>.Instance;
-			}
-			return mManager;
+			return Singleton<AdMediationManagerBase>.Instance;
 		}
 	}
 
@@ -29,17 +23,4 @@ public abstract class AdMediationManagerBase : MonoBehaviour
 	/// Plays a rewarded video; onComplete(giveReward) is true when the video was watched.
 	/// </summary>
 	public abstract void PlayIncentivizedVideo(Action<bool> onComplete);
-
-	protected virtual void Awake()
-	{
-		mManager = this;
-	}
-
-	protected virtual void OnDestroy()
-	{
-		if (mManager == this)
-		{
-			mManager = null;
-		}
-	}
 }

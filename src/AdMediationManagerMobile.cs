@@ -32,16 +32,13 @@ public class AdMediationManagerMobile : AdMediationManagerBase
 		});
 	}
 
-	//-- Internal --
+	//--INTERNAL METHODS--
 	private void HandleVideoWatched()
 	{
 		PlayerDataManager.Instance.ModifyStat(GameStatType.ADS_WATCHED, 1);
 		CountAdForCurrentAdReward();
 
-		if (!PlayerDataManager.Instance.FlagIsSet(FlagType.SHOW_AD_REWARD_LIST_ITEMS))
-		{
-			PlayerDataManager.Instance.SetFlag(FlagType.SHOW_AD_REWARD_LIST_ITEMS);
-		}
+		PlayerDataManager.Instance.SetFlag(FlagType.SHOW_AD_REWARD_LIST_ITEMS);
 
 		if (OnRewardedVideoWatched != null)
 		{

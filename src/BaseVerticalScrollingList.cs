@@ -13,7 +13,6 @@ public abstract class BaseVerticalScrollingList : MonoBehaviour
 	public float itemGapVertical;
 
 	List<BaseListItem> mItems = new List<BaseListItem>();
-	bool mInitialItemsAdded;
 	float mContentLength;
 	float mVisibleAreaLength;
 	float mScrollOffset;
@@ -27,13 +26,12 @@ public abstract class BaseVerticalScrollingList : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Start runs once, so the rows are added once.
+	/// </summary>
 	protected void Start()
 	{
-		if (!mInitialItemsAdded)
-		{
-			mInitialItemsAdded = true;
-			AddInitialItems();
-		}
+		AddInitialItems();
 	}
 
 	//--EXTERNAL METHODS--

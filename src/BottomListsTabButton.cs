@@ -40,7 +40,7 @@ public class BottomListsTabButton : MonoBehaviour
 	{
 	}
 
-	//--EXTERNAL METHODS--
+	//--INTERNAL METHODS--
 	protected virtual void UpdateUi()
 	{
 	}

@@ -105,7 +105,7 @@ public class ClickGame : PersistentSingleton<ClickGame>
 	/// <summary>
 	/// One tap on the dirt: the heroes' click damage, counted in the tap stats.
 	/// </summary>
-	public void HandleTap()
+	void HandleTap()
 	{
 		PlayerDataManager playerData = Singleton<PlayerDataManager>.Instance;
 		playerData.ModifyStat(GameStatType.TAPS, 1);

@@ -5,13 +5,12 @@
 public class DataAccount
 {
 	public int saveFileVersion { get; set; }
-	public bool isNewAccount { get; private set; }
-	public bool acceptedTerms { get; private set; }
 
+	/// <summary>
+	/// Nothing reads the new-account and accepted-terms flags, so they are not kept.
+	/// </summary>
 	public void Init(int gameSaveVersion, bool isNewAccount, bool acceptedTerms)
 	{
 		saveFileVersion = gameSaveVersion;
-		this.isNewAccount = isNewAccount;
-		this.acceptedTerms = acceptedTerms;
 	}
 }

@@ -5,11 +5,9 @@
 public class DataAdOffer
 {
 	public int defId { get; private set; }
-	public System.DateTime lastTimeOffered { get; set; }
 
 	public void Init(int adOfferDefId)
 	{
 		defId = adOfferDefId;
-		lastTimeOffered = System.DateTime.MinValue;
 	}
 }

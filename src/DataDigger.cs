@@ -8,11 +8,14 @@ public class DataDigger
 	public int level { get; set; }
 	public bool isUnlocked { get; set; }
 
-	public void Init(int diggerDefId, bool isUnlocked)
+	/// <summary>
+	/// The digger's starting state (a new game and each prestige).
+	/// </summary>
+	public void Init(DefDigger diggerDef)
 	{
-		defId = diggerDefId;
+		defId = diggerDef.defId;
 		level = 0;
-		this.isUnlocked = isUnlocked;
+		isUnlocked = diggerDef.startsUnlocked;
 	}
 
 	//-- computeds

@@ -7,10 +7,13 @@ public class DataHero
 	public int defId { get; private set; }
 	public int level { get; set; }
 
-	public void Init(int heroDefId, int level)
+	/// <summary>
+	/// The hero's starting state (a new game and each prestige): at its start level if it starts unlocked.
+	/// </summary>
+	public void Init(DefHero heroDef)
 	{
-		defId = heroDefId;
-		this.level = level;
+		defId = heroDef.defId;
+		level = heroDef.startsUnlocked ? heroDef.startLevel : 0;
 	}
 
 	public DefHero heroDef { get { return Singleton<DefDataManager>.Instance.GetHeroDef(defId); } }

@@ -8,10 +8,13 @@ public class DataHeroSkill
 	public int level { get; set; }
 	public bool isPurchased { get; set; }
 
-	public void Init(int heroSkillDefId, int startLevel)
+	/// <summary>
+	/// The skill's starting state (a new game and each prestige).
+	/// </summary>
+	public void Init(DefHeroSkill heroSkillDef)
 	{
-		defId = heroSkillDefId;
-		level = startLevel;
+		defId = heroSkillDef.defId;
+		level = heroSkillDef.startLevel;
 		isPurchased = false;
 	}
 

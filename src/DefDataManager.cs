@@ -113,15 +113,11 @@ public class DefDataManager : PersistentSingleton<DefDataManager>
 		if (type == typeof(bool)) {
 			return cell == "1" || cell.Equals("true", StringComparison.OrdinalIgnoreCase);
 		}
-		if (type.IsEnum) {
-			return Enum.Parse(type, cell);
-		}
-		if (type == typeof(List<int>) || type == typeof(List<double>) || type == typeof(List<string>)) {
-			Type itemType = type.GetGenericArguments()[0];
-			System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(type);
+		if (type == typeof(List<int>)) {
+			List<int> list = new List<int>();
 			foreach (string item in cell.Split(',')) {
 				if (item.Trim().Length > 0) {
-					list.Add(ParseCell(item.Trim(), itemType));
+					list.Add(int.Parse(item.Trim(), inv));
 				}
 			}
 			return list;

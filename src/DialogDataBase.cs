@@ -5,9 +5,4 @@ public class DialogDataBase : IGuiData
 {
 	public string prefabName { get; protected set; }
 	public UiTransitionType transitionType { get; protected set; }
-
-	//--CONSTRUCTION--
-	public DialogDataBase()
-	{
-	}
 }

@@ -46,7 +46,6 @@ public class GameSave
 	public DateTime lastSaveTime;
 	public DateTime timeDoubleAwayCoinsAdOffered;
 	public DateTime timeArtifactRerollAdWatched;
-	public DateTime starterPackOfferStartTime;
 
 	//-- settings
 	public bool starterPackPurchased;
@@ -61,7 +60,7 @@ public class GameSave
 
 		foreach (DefDigger def in defs.GetDiggerDefs()) {
 			DataDigger data = new DataDigger();
-			data.Init(def.defId, def.startsUnlocked);
+			data.Init(def);
 			diggerData.Add(data);
 		}
 		foreach (DefDiggerUpgrade def in defs.GetDiggerUpgradeDefs()) {
@@ -71,12 +70,12 @@ public class GameSave
 		}
 		foreach (DefHero def in defs.GetHeroDefs()) {
 			DataHero data = new DataHero();
-			data.Init(def.defId, def.startsUnlocked ? def.startLevel : 0);
+			data.Init(def);
 			heroData.Add(data);
 		}
 		foreach (DefHeroSkill def in defs.GetHeroSkillDefs()) {
 			DataHeroSkill data = new DataHeroSkill();
-			data.Init(def.defId, def.startLevel);
+			data.Init(def);
 			heroSkillData.Add(data);
 		}
 		foreach (DefArtifact def in defs.GetArtifactDefs()) {
@@ -125,21 +124,8 @@ public class GameSave
 			stats.Add(0);
 		}
 
-		money = 0;
-		diamonds = 0;
-		fossils = 0;
-		pendingPrestigeFossils = 0;
-		activePlanetId = 0;
-		curLayerId = 0;
-		pendingAwayCoins = 0;
-		awayCoinsPerSecond = 0;
+		// The rest start at zero, false and DateTime.MinValue (no ad offered or watched yet).
 		lastSaveTime = DateTime.UtcNow;
-		timeDoubleAwayCoinsAdOffered = DateTime.MinValue;
-		timeArtifactRerollAdWatched = DateTime.MinValue;
-		// No limited-time starter pack offer has started, so the store offers the pack.
-		starterPackOfferStartTime = DateTime.MinValue;
-		starterPackPurchased = false;
-		useScientificNotation = false;
 		allowAnalytics = true;
 	}
 }

@@ -14,8 +14,7 @@ public static class Helpers
 	/// </summary>
 	public static T CreateInstance<T>(this GameObject prefab, Transform parent) where T : Component
 	{
-		GameObject go = parent != null ? UnityEngine.Object.Instantiate(prefab, parent) : UnityEngine.Object.Instantiate(prefab);
-		return go.GetComponent<T>();
+		return UnityEngine.Object.Instantiate(prefab, parent).GetComponent<T>();
 	}
 
 	/// <summary>

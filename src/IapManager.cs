@@ -47,7 +47,7 @@ public class IapManager : MonoBehaviour
 		});
 	}
 
-	//-- Internal --
+	//--INTERNAL METHODS--
 	private void GiveItem(DefCashStoreItem cashStoreItemDef)
 	{
 		cashStoreItemDef.cashStoreItemData.numPurchased++;

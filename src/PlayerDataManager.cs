@@ -26,7 +26,6 @@ public class PlayerDataManager : PersistentSingleton<PlayerDataManager>
 
 	public const int CURRENT_VERSION = 2;
 	const double MIN_SECONDS_BETWEEN_DOUBLE_AWAY_COINS_AD_OFFERS = 30 * 60;
-	const double STARTER_PACK_LIMITED_TIME_S = 72 * 60 * 60;
 
 	private GameSaveManager mGameSaveManager;
 	private GameSave mGameSave;
@@ -42,8 +41,7 @@ public class PlayerDataManager : PersistentSingleton<PlayerDataManager>
 		}
 		SetActiveGameSave();
 		GameSaveUpdates.Update(mGameSaveManager.accountData, mGameSaveManager.gameSave, CURRENT_VERSION);
-		PadStats();
-		AddAwayCoinsSinceLastSave();
+		AddAwayCoinsSinceLastSave(DateTime.UtcNow);
 	}
 
 	void Update()
@@ -59,7 +57,7 @@ public class PlayerDataManager : PersistentSingleton<PlayerDataManager>
 		}
 		DateTime now = DateTime.UtcNow;
 		float elapsedS = (float)(now - mGameSave.lastSaveTime).TotalSeconds;
-		AddAwayCoinsSinceLastSave();
+		AddAwayCoinsSinceLastSave(now);
 		if (OnApplicationResumed != null) {
 			OnApplicationResumed(elapsedS, now);
 		}
@@ -86,19 +84,11 @@ public class PlayerDataManager : PersistentSingleton<PlayerDataManager>
 		mGameSaveManager.Save();
 	}
 
-	private void PadStats()
-	{
-		for (int i = mGameSave.stats.Count; i < Enum.GetValues(typeof(GameStatType)).Length; i++) {
-			mGameSave.stats.Add(0);
-		}
-	}
-
 	/// <summary>
-	/// Pays the diggers' earning rate for the time since the last save, then marks the time as paid.
+	/// Pays the diggers' earning rate for the time since the last save, then marks the time up to now as paid.
 	/// </summary>
-	private void AddAwayCoinsSinceLastSave()
+	private void AddAwayCoinsSinceLastSave(DateTime now)
 	{
-		DateTime now = DateTime.UtcNow;
 		double elapsedS = (now - mGameSave.lastSaveTime).TotalSeconds;
 		mGameSave.lastSaveTime = now;
 		double coins = Math.Round(elapsedS * mGameSave.awayCoinsPerSecond);
@@ -322,16 +312,16 @@ public class PlayerDataManager : PersistentSingleton<PlayerDataManager>
 			}
 		}
 		foreach (DefDigger def in defs.GetDiggerDefs()) {
-			GetDiggerData(def.defId).Init(def.defId, def.startsUnlocked);
+			GetDiggerData(def.defId).Init(def);
 		}
 		foreach (DefDiggerUpgrade def in defs.GetDiggerUpgradeDefs()) {
 			GetDiggerUpgradeData(def.defId).Init(def.defId);
 		}
 		foreach (DefHero def in defs.GetHeroDefs()) {
-			GetHeroData(def.defId).Init(def.defId, def.startsUnlocked ? def.startLevel : 0);
+			GetHeroData(def.defId).Init(def);
 		}
 		foreach (DefHeroSkill def in defs.GetHeroSkillDefs()) {
-			GetHeroSkillData(def.defId).Init(def.defId, def.startLevel);
+			GetHeroSkillData(def.defId).Init(def);
 		}
 		activePlanetData.currentlyComplete = false;
 		mGameSave.curLayerId = 0;
@@ -373,9 +363,10 @@ public class PlayerDataManager : PersistentSingleton<PlayerDataManager>
 
 	public bool starterPackPurchased { get { return mGameSave.starterPackPurchased; } }
 
-	public double starterPackLimitedTimeRemainingS {
-		get { return STARTER_PACK_LIMITED_TIME_S - (DateTime.UtcNow - mGameSave.starterPackOfferStartTime).TotalSeconds; }
-	}
+	/// <summary>
+	/// Nothing starts a limited-time starter pack offer, so none has time left and the store offers the pack.
+	/// </summary>
+	public double starterPackLimitedTimeRemainingS { get { return 0; } }
 
 	public void SetStarterPackPurchased()
 	{

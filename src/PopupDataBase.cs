@@ -5,9 +5,4 @@ public class PopupDataBase : IGuiData
 {
 	public string prefabName { get; protected set; }
 	public UiTransitionType transitionType { get; protected set; }
-
-	//--CONSTRUCTION--
-	public PopupDataBase()
-	{
-	}
 }

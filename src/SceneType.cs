@@ -1,8 +1,7 @@
 /// <summary>
-/// Scenes by name; the first is the default scene SceneStartup loads.
+/// Scenes by name; SceneStartup loads the default, the first.
 /// </summary>
 public enum SceneType
 {
-	SceneClickGame,
-	SceneStartup
+	SceneClickGame
 }

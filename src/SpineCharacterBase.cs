@@ -50,7 +50,7 @@ public abstract class SpineCharacterBase : MonoBehaviour
 
 	protected void RestartAnimation()
 	{
-		mSkeletonAnimation.state.SetAnimation(0, mCurAnimName, mAnimLoops[mCurAnimName]);
+		PlayAnimation(mCurAnimName, true);
 	}
 
 	/// <summary>

@@ -10,17 +10,11 @@ public class SpriteCollectionManager : MonoBehaviour
 
 	//--EXTERNAL METHODS--
 	/// <summary>
-	/// Replaces the collection loaded for the type. textureNames are the collection's atlases,
-	/// which the collection stand-in has no use for.
+	/// Callers load each type once (SceneClickGame checks SpriteCollectionCurrentlyLoaded first).
+	/// textureNames are the collection's atlases, which the collection stand-in has no use for.
 	/// </summary>
 	public void LoadSpriteCollection(SpriteCollectionType type, string collectionName, params string[] textureNames)
 	{
-		tk2dSpriteCollectionData oldCollection;
-		if (mSpriteCollections.TryGetValue(type, out oldCollection) && oldCollection != null)
-		{
-			Destroy(oldCollection.gameObject);
-		}
-
 		GameObject collectionObject = new GameObject(collectionName);
 		collectionObject.transform.SetParent(transform);
 		tk2dSpriteCollectionData collection = collectionObject.AddComponent<tk2dSpriteCollectionData>();

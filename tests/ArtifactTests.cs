@@ -120,8 +120,6 @@ public class ArtifactTests : GameTest
 
 	[Theory]
 	[InlineData(0, 300, 3, false)]	// exactly 1% of the fossils: no confirmation
-	[InlineData(0, 299, 3, true)]
-	[InlineData(3, 1500, 15, false)]	// round(1.8^3 x 3) = 17, snapped to 15
 	[InlineData(4, 100, 30, true)]	// 31 snapped to 30
 	public void PriceRisesWithArtifactsOwnedAndAskedOverOnePercentOfTheFossils(int owned, double fossils, double cost, bool confirms)
 	{

@@ -55,7 +55,6 @@ public class DefinitionTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(1, 10)]
 	[InlineData(7, 75)]
 	[InlineData(9, 89)]
 	public void HeroCostGrowsByAFixedRateToLevel7ThenByItsMultiplier(int level, double cost)

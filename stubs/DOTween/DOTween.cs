@@ -31,7 +31,7 @@ namespace DG.Tweening
 		}
 
 		// Called by the engine each frame; removes the tweens that completed or were killed.
-		public static void ManualUpdate(float deltaTime, float unscaledDeltaTime)
+		internal static void ManualUpdate(float deltaTime)
 		{
 			foreach (Tween t in sTweens.ToArray())
 			{

@@ -42,13 +42,5 @@ namespace DG.Tweening
 			}
 			return left;
 		}
-
-		internal override void Complete()
-		{
-			for (; mCurStep < mSteps.Count; mCurStep++)
-			{
-				mSteps[mCurStep].Complete();
-			}
-		}
 	}
 }

@@ -6,7 +6,7 @@ namespace DG.Tweening
 	public abstract class Tween
 	{
 		internal float delay;
-		// Number of plays; -1 repeats for ever.
+		// Number of plays.
 		internal int loops = 1;
 		internal LoopType loopType = LoopType.Restart;
 		internal Ease ease = Ease.Linear;
@@ -54,8 +54,5 @@ namespace DG.Tweening
 
 		// Plays to the given time since the start (after the delay): gives the time past the end, or -1.
 		internal abstract float Play(float time);
-
-		// Jumps to the end state.
-		internal abstract void Complete();
 	}
 }

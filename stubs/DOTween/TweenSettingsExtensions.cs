@@ -24,7 +24,6 @@ namespace DG.Tweening
 		}
 
 		//--OPTIONS--
-		// loops -1 repeats for ever.
 		public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
 		{
 			t.loops = loops;
@@ -44,13 +43,9 @@ namespace DG.Tweening
 			return t;
 		}
 
-		// Stops the tween; with complete it first jumps to its end (a sequence runs its remaining callbacks).
-		public static void Kill(this Tween t, bool complete = false)
+		// Stops the tween where it is.
+		public static void Kill(this Tween t)
 		{
-			if (complete && !t.isOver)
-			{
-				t.Complete();
-			}
 			t.killed = true;
 			DOTween.Remove(t);
 		}

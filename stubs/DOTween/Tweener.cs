@@ -20,13 +20,20 @@ namespace DG.Tweening
 
 		internal override float Play(float time)
 		{
-			StartOnce();
+			if (!mStarted)
+			{
+				mStarted = true;
+				if (mCaptureStart != null)
+				{
+					mCaptureStart();
+				}
+			}
 			if (mDuration <= 0f)
 			{
 				Apply(EndPosition());
 				return time;
 			}
-			float total = loops < 0 ? float.PositiveInfinity : mDuration * loops;
+			float total = mDuration * loops;
 			if (time >= total)
 			{
 				Apply(EndPosition());
@@ -38,28 +45,10 @@ namespace DG.Tweening
 			return -1f;
 		}
 
-		internal override void Complete()
-		{
-			StartOnce();
-			Apply(EndPosition());
-		}
-
-		void StartOnce()
-		{
-			if (!mStarted)
-			{
-				mStarted = true;
-				if (mCaptureStart != null)
-				{
-					mCaptureStart();
-				}
-			}
-		}
-
 		// A yoyo with an even number of plays ends back at the start.
 		float EndPosition()
 		{
-			return loopType == LoopType.Yoyo && loops > 0 && loops % 2 == 0 ? 0f : 1f;
+			return loopType == LoopType.Yoyo && loops % 2 == 0 ? 0f : 1f;
 		}
 
 		void Apply(float position)

@@ -4,7 +4,7 @@ namespace SRDebugger.Services
 	public class BugReport
 	{
 		public string description;
-		// PNG bytes, or null when no screenshot was taken.
+		// PNG bytes of the screen.
 		public byte[] screenshotPng;
 
 		public BugReport(string description, byte[] screenshotPng)

@@ -7,49 +7,36 @@ namespace SRDebugger.Services
 {
 	public class DebugService : IDebugService
 	{
-		SRDebuggerHost mHost;
+		// Runs the sheet's coroutine; lives across scenes.
+		readonly SRDebuggerHost mHost;
 
 		public DebugService()
 		{
-			EnsureHost();
+			GameObject go = new GameObject("SRDebugger");
+			Object.DontDestroyOnLoad(go);
+			mHost = go.AddComponent<SRDebuggerHost>();
 		}
 
-		// The sheet is filled and submitted at once: descriptionContent is the description, with the
-		// screenshot PNG when takeScreenshot; onComplete gets the server's answer.
-		public void ShowBugReportSheet(ActionCompleteCallback onComplete = null, bool takeScreenshot = true, string descriptionContent = null)
+		// The sheet is filled and submitted at once: descriptionContent is the description, sent with
+		// the screenshot PNG; onComplete gets the server's answer.
+		public void ShowBugReportSheet(ActionCompleteCallback onComplete = null, string descriptionContent = null)
 		{
-			EnsureHost();
-			mHost.StartCoroutine(SubmitCo(onComplete, takeScreenshot, descriptionContent ?? string.Empty));
+			mHost.StartCoroutine(SubmitCo(onComplete, descriptionContent ?? string.Empty));
 		}
 
-		IEnumerator SubmitCo(ActionCompleteCallback onComplete, bool takeScreenshot, string description)
+		IEnumerator SubmitCo(ActionCompleteCallback onComplete, string description)
 		{
-			byte[] screenshot = null;
-			if (takeScreenshot)
+			IEnumerator capture = BugReportScreenshotUtil.ScreenshotCaptureCo();
+			while (capture.MoveNext())
 			{
-				IEnumerator capture = BugReportScreenshotUtil.ScreenshotCaptureCo();
-				while (capture.MoveNext())
-				{
-					yield return capture.Current;
-				}
-				screenshot = BugReportScreenshotUtil.ScreenshotData;
-				BugReportScreenshotUtil.ScreenshotData = null;
+				yield return capture.Current;
 			}
+			byte[] screenshot = BugReportScreenshotUtil.ScreenshotData;
+			BugReportScreenshotUtil.ScreenshotData = null;
 			bool success = BugReportServer.Submit(new BugReport(description, screenshot));
 			if (onComplete != null)
 			{
 				onComplete(success);
-			}
-		}
-
-		// The object that runs the sheet's coroutine lives across scenes; it is made again if destroyed.
-		void EnsureHost()
-		{
-			if (mHost == null)
-			{
-				GameObject go = new GameObject("SRDebugger");
-				Object.DontDestroyOnLoad(go);
-				mHost = go.AddComponent<SRDebuggerHost>();
 			}
 		}
 	}

@@ -3,6 +3,6 @@ namespace SRDebugger.Services
 {
 	public interface IDebugService
 	{
-		void ShowBugReportSheet(ActionCompleteCallback onComplete = null, bool takeScreenshot = true, string descriptionContent = null);
+		void ShowBugReportSheet(ActionCompleteCallback onComplete = null, string descriptionContent = null);
 	}
 }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 public static class AppStore
 {
-	const string DEFAULT_PRICE = "$0.99";
 	static readonly Dictionary<string, string> sPrices = new Dictionary<string, string>
 	{
 		{ "com.example.digging.starterpack", "$2.99" },
@@ -27,10 +26,9 @@ public static class AppStore
 		sPays = pays;
 	}
 
-	// Price text of the product; a product not in the catalogue costs DEFAULT_PRICE.
+	// Price text of a product in the catalogue.
 	public static string GetLocalizedPrice(string productId)
 	{
-		string price;
-		return sPrices.TryGetValue(productId, out price) ? price : DEFAULT_PRICE;
+		return sPrices[productId];
 	}
 }

@@ -8,20 +8,14 @@ public class SkeletonAnimation : MonoBehaviour
 	public Spine.AnimationState state = new Spine.AnimationState();
 	[NonSerialized]
 	public Spine.Skeleton skeleton = new Spine.Skeleton();
-	// Whether an animation set through AnimationName loops.
-	public bool loop;
 
-	// The animation on track 0; setting it plays that animation.
+	// The animation on track 0.
 	public string AnimationName
 	{
 		get
 		{
 			Spine.TrackEntry entry = state.GetCurrent(0);
 			return entry == null ? null : entry.AnimationName;
-		}
-		set
-		{
-			state.SetAnimation(0, value, loop);
 		}
 	}
 

@@ -4,11 +4,12 @@ namespace Spine
 	public class TrackEntry
 	{
 		readonly string mAnimationName;
+		readonly bool mLoop;
 
 		internal TrackEntry(string animationName, bool loop)
 		{
 			mAnimationName = animationName;
-			Loop = loop;
+			mLoop = loop;
 		}
 
 		public string AnimationName
@@ -16,9 +17,12 @@ namespace Spine
 			get { return mAnimationName; }
 		}
 
-		public bool Loop { get; set; }
+		public bool Loop
+		{
+			get { return mLoop; }
+		}
 
-		// Seconds played; setting 0 restarts it.
+		// Seconds played.
 		public float Time { get; set; }
 	}
 }

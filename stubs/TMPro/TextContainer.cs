@@ -6,7 +6,5 @@ namespace TMPro
 	public class TextContainer : MonoBehaviour
 	{
 		public float width { get; set; }
-
-		public float height { get; set; }
 	}
 }

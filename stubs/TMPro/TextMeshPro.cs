@@ -10,9 +10,6 @@ namespace TMPro
 		public const float GLYPH_WIDTH = 10f;
 		public const float LINE_HEIGHT = 20f;
 		string mText = string.Empty;
-		TextAlignmentOptions mAlignment;
-		int mSortingOrder;
-		RectTransform mRectTransform;
 
 		public string text
 		{
@@ -20,17 +17,9 @@ namespace TMPro
 			set { mText = value ?? string.Empty; }
 		}
 
-		public TextAlignmentOptions alignment
-		{
-			get { return mAlignment; }
-			set { mAlignment = value; }
-		}
+		public TextAlignmentOptions alignment { get; set; }
 
-		public int sortingOrder
-		{
-			get { return mSortingOrder; }
-			set { mSortingOrder = value; }
-		}
+		public int sortingOrder { get; set; }
 
 		// The longest line times the glyph width.
 		public float preferredWidth
@@ -52,14 +41,14 @@ namespace TMPro
 			get { return Lines().Length * LINE_HEIGHT; }
 		}
 
-		// The label's box: the TextContainer's size when it has one, else the size of its text,
-		// centred on the label.
+		// The label's box, centred on the label: as wide as its TextContainer when it has one, else as
+		// its text; as high as its text.
 		public RectTransform rectTransform
 		{
 			get
 			{
 				UpdateRect();
-				return mRectTransform;
+				return (RectTransform)transform;
 			}
 		}
 
@@ -76,14 +65,10 @@ namespace TMPro
 
 		void UpdateRect()
 		{
-			if (mRectTransform == null)
-			{
-				mRectTransform = transform as RectTransform ?? gameObject.AddComponent<RectTransform>();
-			}
 			TextContainer container = FindContainer();
 			float width = container != null ? container.width : preferredWidth;
-			float height = container != null ? container.height : preferredHeight;
-			mRectTransform.rect = new Rect(-width / 2f, -height / 2f, width, height);
+			float height = preferredHeight;
+			((RectTransform)transform).rect = new Rect(-width / 2f, -height / 2f, width, height);
 		}
 
 		// Looks on this object only, without adding one (as GetComponent does on a placeholder).

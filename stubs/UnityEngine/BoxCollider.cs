@@ -1,8 +1,7 @@
-// Stand-in for UnityEngine.BoxCollider: a box-shaped collider of a size.
+// Stand-in for UnityEngine.BoxCollider: a box-shaped collider (only its Collider switch is used).
 namespace UnityEngine
 {
 	public class BoxCollider : Collider
 	{
-		public Vector3 size { get; set; } = Vector3.one;
 	}
 }

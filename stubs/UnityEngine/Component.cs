@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.Component: a part attached to a GameObject.
-using System;
-
 namespace UnityEngine
 {
 	public class Component : Object
@@ -29,20 +27,10 @@ namespace UnityEngine
 			}
 		}
 
+		// The name of its object.
 		public override string name
 		{
-			get { return mGameObjectOwner is not null ? mGameObjectOwner.name : base.name; }
-			set
-			{
-				if (mGameObjectOwner is not null)
-				{
-					mGameObjectOwner.name = value;
-				}
-				else
-				{
-					base.name = value;
-				}
-			}
+			get { return mGameObjectOwner.name; }
 		}
 
 		public T GetComponent<T>()

@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal bool waitEndOfFrame;
 		internal int waitFrame;
 		internal double waitUntil;
-		internal Coroutine waitFor;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{

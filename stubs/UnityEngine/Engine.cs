@@ -13,7 +13,6 @@ namespace UnityEngine
 		internal static readonly List<GameObject> sObjects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> sBehaviours = new List<MonoBehaviour>();
 		static readonly List<Coroutine> sRoutines = new List<Coroutine>();
-		static readonly List<Timer> sTimers = new List<Timer>();
 		static readonly List<Object> sPendingDestroy = new List<Object>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> sMethods = new Dictionary<(Type, string, int), MethodInfo>();
 		static bool sInTick;
@@ -23,19 +22,9 @@ namespace UnityEngine
 		// Exceptions thrown by messages and coroutines: logged and kept, as the frame goes on (tests read them).
 		public static readonly List<Exception> errors = new List<Exception>();
 
-		// A delayed call (Invoke) or a delayed Destroy (method null).
-		class Timer
-		{
-			public MonoBehaviour owner;
-			public Object target;
-			public string method;
-			public double at;
-			public int frame;
-		}
-
 		//--HOST API--
-		// One frame: Time, Start, Update, coroutines, Invoke timers, tweens, LateUpdate, end-of-frame
-		// coroutines, then the destroys asked for during the frame.
+		// One frame: Time, Start, Update, coroutines, tweens, end-of-frame coroutines, then the destroys
+		// asked for during the frame.
 		public static void Tick(float deltaTime)
 		{
 			sInTick = true;
@@ -47,7 +36,7 @@ namespace UnityEngine
 			{
 				foreach (MonoBehaviour mb in sBehaviours.ToArray())
 				{
-					if (!mb.mEngineStarted && mb.EngineActiveAndEnabled)
+					if (!mb.mEngineStarted && mb.EngineActive)
 					{
 						mb.mEngineStarted = true;
 						Send(mb, "Start");
@@ -61,15 +50,7 @@ namespace UnityEngine
 						Step(co);
 					}
 				}
-				foreach (Timer t in sTimers.ToArray())
-				{
-					if (sFrameCount > t.frame && Time.timeExact + TIME_EPSILON >= t.at && sTimers.Remove(t))
-					{
-						RunTimer(t);
-					}
-				}
-				DG.Tweening.DOTween.ManualUpdate(deltaTime, deltaTime);
-				SendToStarted("LateUpdate");
+				DG.Tweening.DOTween.ManualUpdate(deltaTime);
 				sEndOfFramePhase = true;
 				foreach (Coroutine co in sRoutines.ToArray())
 				{
@@ -100,7 +81,7 @@ namespace UnityEngine
 			SendToAll("OnApplicationPause", paused);
 		}
 
-		// Destroys every object (kept ones too, with OnDisable/OnDestroy), clears the scene, timers,
+		// Destroys every object (kept ones too, with OnDisable/OnDestroy), clears the scene, coroutines,
 		// caches and recorded lists, and sets Time back to 0.
 		public static void Reset()
 		{
@@ -117,7 +98,6 @@ namespace UnityEngine
 			sBehaviours.Clear();
 			errors.Clear();
 			sRoutines.Clear();
-			sTimers.Clear();
 			sPendingDestroy.Clear();
 			sFrameCount = 0;
 			Time.deltaTime = 0f;
@@ -148,19 +128,6 @@ namespace UnityEngine
 			return found;
 		}
 
-		static void Call(MonoBehaviour mb, MethodInfo method, object[] args)
-		{
-			try
-			{
-				method.Invoke(mb, args);
-			}
-			catch (TargetInvocationException e)
-			{
-				errors.Add(e.InnerException);
-				Debug.LogError(e.InnerException);
-			}
-		}
-
 		// Calls the most-derived declaration of the message, at any access level.
 		internal static void Send(MonoBehaviour mb, string message, params object[] args)
 		{
@@ -170,9 +137,18 @@ namespace UnityEngine
 			}
 			Type[] types = args.Length == 0 ? Type.EmptyTypes : Array.ConvertAll(args, a => a.GetType());
 			MethodInfo method = FindMethod(mb.GetType(), message, types);
-			if (method != null)
+			if (method == null)
 			{
-				Call(mb, method, args);
+				return;
+			}
+			try
+			{
+				method.Invoke(mb, args);
+			}
+			catch (TargetInvocationException e)
+			{
+				errors.Add(e.InnerException);
+				Debug.LogError(e.InnerException);
 			}
 		}
 
@@ -188,14 +164,14 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour mb in sBehaviours.ToArray())
 			{
-				if (mb.mEngineStarted && mb.EngineActiveAndEnabled)
+				if (mb.mEngineStarted && mb.EngineActive)
 				{
 					Send(mb, message);
 				}
 			}
 		}
 
-		// Awake at once; OnEnable when active and enabled.
+		// Awake at once; OnEnable when active.
 		internal static void Awaken(Component c)
 		{
 			MonoBehaviour mb = c as MonoBehaviour;
@@ -204,14 +180,14 @@ namespace UnityEngine
 				return;
 			}
 			Send(mb, "Awake");
-			if (mb.EngineActiveAndEnabled)
+			if (mb.EngineActive)
 			{
 				Send(mb, "OnEnable");
 			}
 		}
 
-		// The object's active-in-hierarchy state changed: OnEnable or OnDisable for the enabled
-		// behaviours below it; deactivation stops their coroutines.
+		// The object's active-in-hierarchy state changed: OnEnable or OnDisable for the behaviours
+		// below it; deactivation stops their coroutines.
 		internal static void ActiveChanged(GameObject go, bool active)
 		{
 			List<GameObject> affected = new List<GameObject>();
@@ -221,7 +197,7 @@ namespace UnityEngine
 				foreach (Component c in g.EngineComponents.ToArray())
 				{
 					MonoBehaviour mb = c as MonoBehaviour;
-					if (mb is null || !mb.enabled)
+					if (mb is null)
 					{
 						continue;
 					}
@@ -248,17 +224,14 @@ namespace UnityEngine
 		}
 
 		//--DESTROY--
-		internal static void Destroy(Object obj, float delay)
+		// Within a frame the object goes at the frame's end, else at once.
+		internal static void Destroy(Object obj)
 		{
 			if (Object.IsNull(obj))
 			{
 				return;
 			}
-			if (delay > 0f)
-			{
-				AddTimer(null, obj, null, delay);
-			}
-			else if (sInTick)
+			if (sInTick)
 			{
 				if (!sPendingDestroy.Contains(obj))
 				{
@@ -289,7 +262,7 @@ namespace UnityEngine
 					{
 						foreach (Component c in g.EngineComponents.ToArray())
 						{
-							if (c is MonoBehaviour && ((MonoBehaviour)c).enabled)
+							if (c is MonoBehaviour)
 							{
 								Send((MonoBehaviour)c, "OnDisable");
 							}
@@ -328,7 +301,7 @@ namespace UnityEngine
 				MonoBehaviour mb = comp as MonoBehaviour;
 				if (mb is not null)
 				{
-					if (mb.EngineActiveAndEnabled)
+					if (mb.EngineActive)
 					{
 						Send(mb, "OnDisable");
 					}
@@ -360,7 +333,6 @@ namespace UnityEngine
 			{
 				sBehaviours.Remove(mb);
 				StopAllCoroutines(mb);
-				CancelTimers(mb);
 			}
 		}
 
@@ -392,7 +364,7 @@ namespace UnityEngine
 
 		static bool IsReady(Coroutine co)
 		{
-			return sFrameCount >= co.waitFrame && Time.timeExact + TIME_EPSILON >= co.waitUntil && (co.waitFor == null || co.waitFor.done);
+			return sFrameCount >= co.waitFrame && Time.timeExact + TIME_EPSILON >= co.waitUntil;
 		}
 
 		// Runs the routine to its next yield and records what it waits for.
@@ -419,7 +391,6 @@ namespace UnityEngine
 				return;
 			}
 			object yielded = co.routine.Current;
-			co.waitFor = null;
 			co.waitEndOfFrame = false;
 			co.waitUntil = 0;
 			co.waitFrame = sFrameCount + 1;
@@ -432,41 +403,6 @@ namespace UnityEngine
 				co.waitEndOfFrame = true;
 				co.waitFrame = sInTick && !sEndOfFramePhase ? sFrameCount : sFrameCount + 1;
 			}
-			else if (yielded is Coroutine)
-			{
-				co.waitFor = (Coroutine)yielded;
-			}
-			else if (yielded is IEnumerator)
-			{
-				co.waitFor = StartCoroutine(co.owner, (IEnumerator)yielded);
-			}
-		}
-
-		//--TIMERS--
-		internal static void AddTimer(MonoBehaviour owner, Object target, string method, float delay)
-		{
-			sTimers.Add(new Timer { owner = owner, target = target, method = method, at = Time.timeExact + delay, frame = sFrameCount });
-		}
-
-		internal static void CancelTimers(MonoBehaviour owner)
-		{
-			sTimers.RemoveAll(t => ReferenceEquals(t.owner, owner));
-		}
-
-		static void RunTimer(Timer t)
-		{
-			if (t.method == null)
-			{
-				Destroy(t.target, 0f);
-				return;
-			}
-			MethodInfo method = FindMethod(t.owner.GetType(), t.method, Type.EmptyTypes);
-			if (method == null)
-			{
-				Debug.LogError("Trying to Invoke method: " + t.owner.GetType().Name + "." + t.method + " couldn't be called.");
-				return;
-			}
-			Call(t.owner, method, null);
 		}
 	}
 }

@@ -29,7 +29,8 @@ namespace UnityEngine
 		{
 			this.name = name;
 			mEngineAsset = asset;
-			mTransform = new Transform();
+			// Every transform is a RectTransform, so a label's rectTransform is its own transform.
+			mTransform = new RectTransform();
 			mTransform.EngineAttachTo(this);
 			mComponents.Add(mTransform);
 			if (!asset)
@@ -175,16 +176,6 @@ namespace UnityEngine
 			mComponents.Remove(c);
 		}
 
-		internal int EngineIndexOf(Component c)
-		{
-			return mComponents.IndexOf(c);
-		}
-
-		internal Component EngineComponentAt(int index)
-		{
-			return index >= 0 && index < mComponents.Count ? mComponents[index] : null;
-		}
-
 		// Instantiate: same name, active state, local placement and component types; serialized field
 		// values are copied unless they point into the source's own hierarchy; null references are
 		// filled before any Awake.
@@ -214,10 +205,6 @@ namespace UnityEngine
 					{
 						f.SetValue(c, value);
 					}
-				}
-				if (c is Behaviour)
-				{
-					((Behaviour)c).EngineSetEnabledSilently(((Behaviour)original).enabled);
 				}
 				added.Add(c);
 			}

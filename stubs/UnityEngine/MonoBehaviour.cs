@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.MonoBehaviour: a script component with coroutines and delayed calls.
+// Stand-in for UnityEngine.MonoBehaviour: a script component with coroutines.
 using System.Collections;
 
 namespace UnityEngine
@@ -12,25 +12,6 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			return Engine.StartCoroutine(this, routine);
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null)
-			{
-				Engine.StopCoroutine(routine);
-			}
-		}
-
-		public void StopAllCoroutines()
-		{
-			Engine.StopAllCoroutines(this);
-		}
-
-		// Calls the method of that name (any access level) after time seconds.
-		public void Invoke(string methodName, float time)
-		{
-			Engine.AddTimer(this, this, methodName, time);
 		}
 	}
 }

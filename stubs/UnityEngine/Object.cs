@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.Object: the base of engine objects, with Unity's null semantics for destroyed objects.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -16,54 +15,21 @@ namespace UnityEngine
 		}
 
 		//--STATIC API--
-		public static Object Instantiate(Object original)
+		public static T Instantiate<T>(T original) where T : Object
 		{
 			return Instantiate(original, null);
 		}
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return (T)Instantiate(original, null);
-		}
-
+		// Clones a GameObject (the only thing the game instantiates); the parent is set before Awake,
+		// keeping the original's local position.
 		public static T Instantiate<T>(T original, Transform parent) where T : Object
 		{
-			return (T)Instantiate((Object)original, parent);
-		}
-
-		// Clones a GameObject (or the object of a component, giving back the clone's component); the
-		// parent is set before Awake, keeping the original's local position.
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			if (IsNull(original))
-			{
-				throw new ArgumentException("The Object you want to instantiate is null.");
-			}
-			GameObject go = original as GameObject;
-			Component comp = original as Component;
-			if (go == null && comp == null)
-			{
-				Object copy = (Object)original.MemberwiseClone();
-				copy.mEngineDestroyed = false;
-				return copy;
-			}
-			GameObject source = go != null ? go : comp.gameObject;
-			GameObject clone = GameObject.EngineClone(source, parent);
-			if (comp == null)
-			{
-				return clone;
-			}
-			return clone.EngineComponentAt(source.EngineIndexOf(comp));
+			return (T)(Object)GameObject.EngineClone((GameObject)(Object)original, parent);
 		}
 
 		public static void Destroy(Object obj)
 		{
-			Engine.Destroy(obj, 0f);
-		}
-
-		public static void Destroy(Object obj, float delay)
-		{
-			Engine.Destroy(obj, delay);
+			Engine.Destroy(obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target)

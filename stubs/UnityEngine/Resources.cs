@@ -18,11 +18,6 @@ namespace UnityEngine
 			get { return Path.Combine(AppContext.BaseDirectory, "Resources"); }
 		}
 
-		public static T Load<T>(string path) where T : Object
-		{
-			return Load(path) as T;
-		}
-
 		public static Object Load(string path)
 		{
 			Object asset;

@@ -6,8 +6,6 @@ public class tk2dBaseSprite : MonoBehaviour
 	tk2dSpriteCollectionData mCollection;
 	int mSpriteId;
 	string mSpriteName;
-	Color mColor = Color.white;
-	int mSortingOrder;
 
 	public tk2dSpriteCollectionData Collection
 	{
@@ -25,17 +23,9 @@ public class tk2dBaseSprite : MonoBehaviour
 		get { return mSpriteName; }
 	}
 
-	public Color color
-	{
-		get { return mColor; }
-		set { mColor = value; }
-	}
+	public Color color { get; set; } = Color.white;
 
-	public int SortingOrder
-	{
-		get { return mSortingOrder; }
-		set { mSortingOrder = value; }
-	}
+	public int SortingOrder { get; set; }
 
 	//--SPRITE--
 	// By name within the current collection; a sprite with no collection yet (a placeholder) keeps the name and answers false.

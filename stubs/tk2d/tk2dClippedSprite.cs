@@ -3,16 +3,11 @@ using UnityEngine;
 
 public class tk2dClippedSprite : tk2dBaseSprite
 {
-	// Size of the sprite in units (as the prefab gives it; the stand-in has no sprite definitions).
+	// Size of the sprite in units: the stand-in has no sprite definitions, so it is zero unless set.
 	public Vector2 spriteSize;
-	Vector2 mClipTopRight = new Vector2(1, 1);
 
 	// Top right corner of the shown part, as fractions of the sprite.
-	public Vector2 clipTopRight
-	{
-		get { return mClipTopRight; }
-		set { mClipTopRight = value; }
-	}
+	public Vector2 clipTopRight { get; set; } = new Vector2(1, 1);
 
 	// Height of the whole sprite in world units.
 	public float GetSpriteHeight()

@@ -3,12 +3,6 @@ using UnityEngine;
 
 public class tk2dSlicedSprite : tk2dBaseSprite
 {
-	// tk2d's default size of a new sliced sprite.
-	Vector2 mDimensions = new Vector2(50, 50);
-
-	public Vector2 dimensions
-	{
-		get { return mDimensions; }
-		set { mDimensions = value; }
-	}
+	// Starts at tk2d's default size of a new sliced sprite.
+	public Vector2 dimensions { get; set; } = new Vector2(50, 50);
 }

@@ -5,14 +5,7 @@ public class tk2dSpriteFromTexture : MonoBehaviour
 {
 	public Texture texture;
 	public tk2dSpriteCollectionSize spriteCollectionSize = new tk2dSpriteCollectionSize();
-	Texture mBuiltTexture;
 	Vector2 mBuiltSize;
-
-	// Texture of the last build.
-	public Texture builtTexture
-	{
-		get { return mBuiltTexture; }
-	}
 
 	// Size in units of the last built sprite: texture pixels over pixels per meter.
 	public Vector2 builtSize
@@ -22,7 +15,6 @@ public class tk2dSpriteFromTexture : MonoBehaviour
 
 	public void ForceBuild()
 	{
-		mBuiltTexture = texture;
 		mBuiltSize = texture == null ? Vector2.zero : new Vector2(texture.width / spriteCollectionSize.pixelsPerMeter, texture.height / spriteCollectionSize.pixelsPerMeter);
 	}
 }

@@ -10,11 +10,11 @@ public class tk2dUIItem : MonoBehaviour
 	public event Action<tk2dUIItem> OnClickUIItem;
 	public event Action OnRelease;
 
-	// One press and release over the item; an item that is not active and enabled in the scene, or whose object's
+	// One press and release over the item; an item that is not active in the scene, or whose object's
 	// collider is switched off, gets no input.
 	public void SimulateClick()
 	{
-		if (!EngineActiveAndEnabled)
+		if (!EngineActive)
 		{
 			return;
 		}
