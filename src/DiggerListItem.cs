@@ -61,7 +61,7 @@ public class DiggerListItem : BaseListItem
 	/// </summary>
 	public void MoneyModified(double totalMoney)
 	{
-		double cost = CostForNumLevels(ClickGame.Instance.buyQuantity);
+		double cost = PlayerDataManager.Instance.CostForDiggerLevels(mDiggerDef, ClickGame.Instance.buyQuantity);
 		costLabel.text = cost.SpecialFormat();
 		levelUpUpDownDisabledButton.disabled = totalMoney < cost;
 	}
@@ -69,7 +69,7 @@ public class DiggerListItem : BaseListItem
 	private void HandleLevelUpButtonClicked()
 	{
 		int numLevels = ClickGame.Instance.buyQuantity;
-		if (!PlayerDataManager.Instance.CanAffordPurchaseWithMoney(CostForNumLevels(numLevels)))
+		if (!PlayerDataManager.Instance.CanAffordPurchaseWithMoney(PlayerDataManager.Instance.CostForDiggerLevels(mDiggerDef, numLevels)))
 		{
 			return;
 		}
@@ -98,16 +98,6 @@ public class DiggerListItem : BaseListItem
 	{
 		PopupDataDiggerDetails popupData = new PopupDataDiggerDetails(mDiggerDef, UiTransitionType.None);
 		PopupManager.Instance.ShowPopupOnStack<PopupDiggerDetails>(popupData);
-	}
-
-	private double CostForNumLevels(int numLevels)
-	{
-		double cost = 0;
-		for (int i = 1; i <= numLevels; i++)
-		{
-			cost += mDiggerDef.costForLevel(mDiggerData.level + i);
-		}
-		return cost;
 	}
 
 	public void RefreshUpgradeIconsUi()

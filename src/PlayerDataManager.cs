@@ -252,13 +252,23 @@ public class PlayerDataManager : PersistentSingleton<PlayerDataManager>
 	/// Raises the digger by numLevels, unlocks the upgrades its new level reaches and spends the cost
 	/// of those levels.
 	/// </summary>
+	/// <summary>
+	/// Money for the digger's next numLevels levels.
+	/// </summary>
+	public double CostForDiggerLevels(DefDigger diggerDef, int numLevels)
+	{
+		int level = GetDiggerData(diggerDef.defId).level;
+		double cost = 0;
+		for (int i = 1; i <= numLevels; i++) {
+			cost += diggerDef.costForLevel(level + i);
+		}
+		return cost;
+	}
+
 	public void LevelUpDigger(DefDigger diggerDef, int numLevels)
 	{
 		DataDigger diggerData = GetDiggerData(diggerDef.defId);
-		double cost = 0;
-		for (int i = 1; i <= numLevels; i++) {
-			cost += diggerDef.costForLevel(diggerData.level + i);
-		}
+		double cost = CostForDiggerLevels(diggerDef, numLevels);
 		bool firstLevel = diggerData.level == 0;
 		diggerData.level += numLevels;
 		foreach (DefDiggerUpgrade upgradeDef in diggerDef.diggerUpgradeDefs) {
