@@ -21,7 +21,15 @@ public class HeroTests : GameTest
 		Assert.True(item.darkOverlaySprite.gameObject.activeSelf);
 		Assert.True(item.upgradeUpDownDisabledButton.disabled);
 
+		// The handler has no check of its own: the disabled button's collider keeps the press out,
+		// while locked and while unaffordable.
+		item.upgradeButtonUiItem.SimulateClick();
 		Data.GetHeroData(0).level = 10;
+		item.RefreshUi();
+		item.upgradeButtonUiItem.SimulateClick();
+		Assert.Equal(0, Data.curMoney);
+		Assert.False(def.heroSkillData.isPurchased);
+
 		Data.AddMoney(20000);
 		item.RefreshUi();
 		Assert.Equal("Learn", item.upgradeButtonLabel.text);

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -267,13 +268,18 @@ namespace UnityEngine
 		}
 
 		// Fills the component's null serialized references with placeholder children named after the field.
+		// As on a prefab, one control is one object: a tk2dUIBaseItemControl's tk2dUIItem and collider sit on
+		// its own object, and a screen's tk2dUIItem field is the uiItem of the control field whose name
+		// shares its longest beginning (upgradeButtonUiItem / upgradeUpDownDisabledButton).
 		internal static void EngineFill(Component c, int depth)
 		{
 			if (depth > MAX_FILL_DEPTH)
 			{
 				return;
 			}
-			foreach (FieldInfo f in SerializedFields(c.GetType()))
+			// Items last, so that the controls they belong to are filled first.
+			List<FieldInfo> fields = new List<FieldInfo>(SerializedFields(c.GetType()).OrderBy(f => f.FieldType == typeof(tk2dUIItem)));
+			foreach (FieldInfo f in fields)
 			{
 				if (f.GetValue(c) != null)
 				{
@@ -281,7 +287,16 @@ namespace UnityEngine
 				}
 				Type type = f.FieldType;
 				object value = null;
-				if (IsFillable(type))
+				FieldInfo control = type == typeof(tk2dUIItem) ? PairedControl(fields, f) : null;
+				if (c is tk2dUIBaseItemControl && (type == typeof(tk2dUIItem) || typeof(Collider).IsAssignableFrom(type)) && !type.IsAbstract)
+				{
+					value = c.gameObject.GetComponent(type) ?? c.gameObject.EngineAddFilled(type, depth + 1);
+				}
+				else if (control != null && control.GetValue(c) != null)
+				{
+					value = ((tk2dUIBaseItemControl)control.GetValue(c)).uiItem;
+				}
+				else if (IsFillable(type))
 				{
 					value = MakeFilled(type, f.Name, c.transform, depth);
 				}
@@ -308,6 +323,39 @@ namespace UnityEngine
 					f.SetValue(c, value);
 				}
 			}
+		}
+
+		// The control field whose best-matching tk2dUIItem field (longest shared beginning of the names, at
+		// least three letters) is itemField.
+		static FieldInfo PairedControl(List<FieldInfo> fields, FieldInfo itemField)
+		{
+			foreach (FieldInfo control in fields)
+			{
+				if (!typeof(tk2dUIBaseItemControl).IsAssignableFrom(control.FieldType))
+				{
+					continue;
+				}
+				FieldInfo best = null;
+				int bestLength = 2;
+				foreach (FieldInfo item in fields)
+				{
+					int length = 0;
+					while (item.FieldType == typeof(tk2dUIItem) && length < Math.Min(item.Name.Length, control.Name.Length) && item.Name[length] == control.Name[length])
+					{
+						length++;
+					}
+					if (length > bestLength)
+					{
+						best = item;
+						bestLength = length;
+					}
+				}
+				if (best == itemField)
+				{
+					return control;
+				}
+			}
+			return null;
 		}
 
 		static bool IsFillable(Type type)
