@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Row for one achievement: what the next level asks, the progress towards it and the level.
+/// Row for one achievement: what the next level asks, the progress towards it, the bonus it gives
+/// and the level.
 /// </summary>
 public class AchievementListItem : BaseListItem
 {
@@ -11,6 +12,7 @@ public class AchievementListItem : BaseListItem
 	public TMPro.TextMeshPro descLabel;
 	public TMPro.TextMeshPro progressLabel;
 	public TMPro.TextMeshPro levelLabel;
+	public TMPro.TextMeshPro rewardLabel;
 
 	private DefAchievement mAchievementDef;
 	private DataAchievement mAchievementData;
@@ -50,5 +52,6 @@ public class AchievementListItem : BaseListItem
 		double progressValue = allLevelsDone ? requiredValue : System.Math.Min(curValue, requiredValue);
 		descLabel.text = mAchievementDef.GetDescription(shownLevel);
 		progressLabel.text = progressValue.SpecialFormat() + " / " + requiredValue.SpecialFormat();
+		rewardLabel.text = L.Get("PlayerStatDesc_{0}", mAchievementDef.playerStatTypeDefId).Replace("[value]", mAchievementDef.GetRewardValue(shownLevel).ToString("0.##"));
 	}
 }

@@ -1,9 +1,8 @@
-using System;
 using UnityEngine;
 
 /// <summary>
-/// Each second, levels up every achievement whose stat reached its next required value and pays its
-/// reward in diamonds. Added to ClickGame's object.
+/// Each second, levels up every achievement whose stat reached its next required value; the levels
+/// reached raise the achievement's player stat (Player.ReadStat). Added to ClickGame's object.
 /// </summary>
 public class AchievementManager : MonoBehaviour
 {
@@ -31,9 +30,8 @@ public class AchievementManager : MonoBehaviour
 			DataAchievement achievementData = achievementDef.achievementData;
 			double statValue = playerData.ReadStat((GameStatType)achievementDef.gameStatTypeDefId);
 			while (achievementData.level < achievementDef.maxLevel && statValue >= achievementDef.GetRequiredValue(achievementData.level)) {
-				int reward = (int)Math.Round(achievementDef.GetRewardValue(achievementData.level));
 				achievementData.level++;
-				playerData.AddDiamonds(reward);
+				Singleton<ClickGame>.Instance.player.RecalculateDps();
 				if (Constants.LOG_ANALYTICS) {
 					Singleton<AnalyticsManager>.Instance.LogAchievementComplete(achievementDef);
 				}

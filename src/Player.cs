@@ -31,7 +31,7 @@ public class Player
 
 	/// <summary>
 	/// Sums the effects of the given stat type over owned artifacts, built building levels, bought
-	/// digger upgrades, bought stat mods (the starter pack too) and claimed ad rewards.
+	/// digger upgrades, bought stat mods (the starter pack too), claimed ad rewards and achievement levels.
 	/// </summary>
 	public double ReadStat(PlayerStatType statType)
 	{
@@ -61,6 +61,11 @@ public class Player
 		foreach (DefAdReward def in defs.GetAdRewardDefs()) {
 			if (def.playerStatTypeDefId == statId && def.adRewardData.claimed) {
 				total += def.amount;
+			}
+		}
+		foreach (DefAchievement def in defs.GetAchievementDefs()) {
+			if (def.playerStatTypeDefId == statId) {
+				total += def.GetTotalRewardValueAtLevel(def.achievementData.level);
 			}
 		}
 		return total;

@@ -87,12 +87,10 @@ public class BuildingAchievementTests : GameTest
 			Game.dirtUiItem.SimulateClick();
 			Engine.Tick(1f / 60f);
 		}
-		int diamonds = Data.curDiamonds;
 		Frames(1.1f);
 
 		DefAchievement deepDigger = Singleton<DefDataManager>.Instance.GetAchievementDefs()[1];
 		Assert.Equal(1, deepDigger.achievementData.level);
-		Assert.True(Data.curDiamonds >= diamonds + 5);
 		Assert.True(Data.FlagIsSet(FlagType.SHOW_ACHIEVEMENT_LIST_ITEMS));
 		Assert.Contains(Analytics.events, e => e.name == "AchievementComplete" && (string)e.values["AchievementDefId"] == "A1");
 		AchievementListItem row = list.GetComponentsInChildren<AchievementListItem>()[1];
@@ -100,5 +98,6 @@ public class BuildingAchievementTests : GameTest
 		Assert.Equal("Destroy 100 layers", row.descLabel.text);
 		Assert.Equal("10 / 100", row.progressLabel.text);
 		Assert.Equal("Level 1 / 4", row.levelLabel.text);
+		Assert.Equal("+10% damage for all diggers", row.rewardLabel.text);
 	}
 }
