@@ -13,7 +13,7 @@ public class ArtifactTests : GameTest
 		StartGame();
 		Data.AddPendingPrestigeFossils(fossils);
 		Game.Prestige();
-		Frames(1.1f);	// the prestige achievement pays its diamonds within a second
+		Frames(1.1f);	// the prestige achievement levels within a second
 		Data.gameSave.diamonds = diamonds;
 		for (int i = 0; i < owned.Length; i++) {
 			DataArtifact data = Data.GetArtifactData(owned[i]);
