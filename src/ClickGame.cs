@@ -23,6 +23,7 @@ public class ClickGame : PersistentSingleton<ClickGame>
 	private DirtLayerLogic mDirtLayerLogic;
 	private GameHud mGameHud;
 	[SerializeField] private Hero mHero;
+	private PlanetView mPlanetView;
 	private int mBuyQuantity = 1;
 	private float mRecalculateTimer;
 
@@ -35,6 +36,7 @@ public class ClickGame : PersistentSingleton<ClickGame>
 		mGameHud = new GameHud();
 		gameObject.AddComponent<AchievementManager>();
 		gameObject.AddComponent<BuildingManager>();
+		mPlanetView = gameObject.AddComponent<PlanetView>();
 	}
 
 	void OnEnable()
@@ -129,6 +131,7 @@ public class ClickGame : PersistentSingleton<ClickGame>
 	private void StartLayer()
 	{
 		mDirtLayerLogic.SetLayer(mPlanetTimeline, curLayerId);
+		mPlanetView.ShowLayer(mPlanetTimeline, curLayerId);
 		UpdateAwayCoinsPerSecond();
 	}
 
