@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// Runs the dig: each frame the player's DPS wears the current layer down, a tap on the dirt adds the
 /// heroes' click damage, a cleared layer pays and the next begins until the planet is complete.
-/// Created from the "ClickGame" prefab.
+/// Created from the "ClickGame" prefab, an object of SceneClickGame: loading that scene again makes
+/// a new one.
 /// </summary>
 public class ClickGame : PersistentSingleton<ClickGame>
 {
@@ -30,7 +31,8 @@ public class ClickGame : PersistentSingleton<ClickGame>
 
 	public override void Awake()
 	{
-		base.Awake();
+		// Registered but not kept on a scene change, unlike the persistent services.
+		Singleton<ClickGame>.Register(this);
 		mPlayer = new Player();
 		mGameHud = new GameHud();
 		gameObject.AddComponent<AchievementManager>();
@@ -148,6 +150,9 @@ public class ClickGame : PersistentSingleton<ClickGame>
 		if (layerInfo.fossils > 0) {
 			playerData.AddPendingPrestigeFossils(layerInfo.fossils);
 		}
+		if (layerInfo.coreSamples > 0) {
+			Singleton<PopupManager>.Instance.ShowPopupOnStack<PopupCoreSampleComic>(new PopupDataBase());
+		}
 		playerData.ModifyStat(GameStatType.TOTAL_GROUND_LAYERS_DESTROYED, 1);
 		if (layerInfo.isObsidian) {
 			playerData.ModifyStat(GameStatType.TOTAL_OBSIDIAN_LAYERS_DESTROYED, 1);
@@ -251,12 +256,12 @@ public class ClickGame : PersistentSingleton<ClickGame>
 
 	/// <summary>
 	/// Pending fossils become fossils, NUM_TIMES_PRESTIGED + 1; money, diggers, heroes and the
-	/// current-game stats start over, digging again from layer 0.
+	/// current-game stats start over, and SceneClickGame loads again from the reset save, digging
+	/// from layer 0 with its lists built anew.
 	/// </summary>
 	public void Prestige()
 	{
 		Singleton<PlayerDataManager>.Instance.ResetForPrestige();
-		StartLayer();
-		mPlayer.RecalculateDps();
+		Singleton<SceneManagerFentatra>.Instance.ChangeScene(SceneType.SceneClickGame.ToString(), true);
 	}
 }

@@ -11,13 +11,13 @@ public class DiggingTests : GameTest
 		Data.SpendMoney(Data.curMoney);
 	}
 
-	// Terra Nova: 2 regions of 5 x (3 normal areas of 10 layers + 1 obsidian) + 2 obsidian, then 10
+	// Terra Nova: 2 regions of 5 x (4 normal areas of 10 layers + 1 obsidian) + 2 obsidian, then 10
 	// core-sample layers; difficulty 1 at the top, one step an area.
 	[Theory]
 	[InlineData(0, 50, 1, 0, 0, "planet_0_isotile_0")]        // normal, difficulty 1: 50 hp
 	[InlineData(9, 250, 5, 0, 0, "planet_0_isotile_0")]       // last of its area: 5x hp and money
-	[InlineData(311, 471222, 248, 3, 0, "planet_0_isotile_06")] // obsidian, difficulty 42: 15x
-	[InlineData(314, 17684065, 0, 0, 1, "planet_0_isotile_07")] // first core sample, difficulty 45: 375x
+	[InlineData(329, 471222, 248, 3, 0, "planet_0_isotile_06")] // obsidian, difficulty 42: 15x
+	[InlineData(414, 68491548, 0, 0, 1, "planet_0_isotile_07")] // first core sample, difficulty 55: 375x
 	public void LayerInfoFollowsTheLayerKind(int layer, double hp, double money, double fossils, double coreSamples, string tilePrefix)
 	{
 		StartGame();
@@ -26,7 +26,7 @@ public class DiggingTests : GameTest
 
 		Assert.Equal(new[] { hp, money, fossils, coreSamples }, new[] { info.hp, info.money, info.fossils, info.coreSamples });
 		Assert.StartsWith(tilePrefix, Game.planetTimeline.GetTileSpriteNameForLayer(layer));
-		Assert.Equal(315, Game.planetTimeline.numDiggableLayers);
+		Assert.Equal(415, Game.planetTimeline.numDiggableLayers);
 	}
 
 	[Fact]
@@ -74,15 +74,15 @@ public class DiggingTests : GameTest
 		ClickGame.OnPlanetCompleted += onCompleted;
 		LevelDigger(4, 400);  // a layer a frame
 
-		Frames(6);
+		Frames(7.5f);
 		ClickGame.OnPlanetCompleted -= onCompleted;
 
 		Assert.Same(Data.activePlanetDef, completed);
-		Assert.Equal(315, Game.curLayerId);
+		Assert.Equal(415, Game.curLayerId);
 		Assert.True(Data.activePlanetData.currentlyComplete);
 		Assert.Equal(1, Data.activePlanetData.numTimesCompleted);
 		Assert.Equal(14d, Data.ReadStat(GameStatType.TOTAL_OBSIDIAN_LAYERS_DESTROYED));
-		Assert.Equal(22d, Data.curPendingPrestigeFossils);
-		Assert.Equal(22d, Data.ReadStat(GameStatType.MAX_PENDING_FOSSILS));
+		Assert.Equal(29d, Data.curPendingPrestigeFossils);
+		Assert.Equal(29d, Data.ReadStat(GameStatType.MAX_PENDING_FOSSILS));
 	}
 }

@@ -74,7 +74,7 @@ public class ErrorAnalyticsTests : GameTest
 		row.levelUpButtonUiItem.SimulateClick();
 		Data.AddMoney(1e30);
 		Data.LevelUpDigger(Singleton<DefDataManager>.Instance.GetDiggerDef(4), 400);
-		Frames(6);
+		Frames(7.5f);
 
 		Assert.Equal(allow, Constants.LOG_ANALYTICS);
 		if (!allow) {
@@ -86,7 +86,7 @@ public class ErrorAnalyticsTests : GameTest
 		Assert.Equal("P0", Analytics.events.Single(e => e.name == "PlanetComplete").values["PlanetDefId"]);
 		AnalyticsEvent first = Analytics.events.Last();
 		Assert.Equal("PlanetCompleteFirstTime", first.name);
-		Assert.Equal(315d, first.values["LayersDestroyed"]);
+		Assert.Equal(415d, first.values["LayersDestroyed"]);
 		Assert.Equal(Data.curDiamonds, first.values["CurDiamonds"]);
 	}
 

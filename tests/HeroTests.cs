@@ -134,6 +134,7 @@ public class HeroTests : GameTest
 		Assert.Equal(0, Game.player.dps);
 		Assert.Equal("PrestigeStats", Analytics.events[Analytics.events.Count - 1].name);
 
+		Engine.Tick(1f / 60f);	// the reloaded scene's ClickGame starts its layer
 		double hp = Game.curLayerHp;
 		Game.dirtUiItem.SimulateClick();
 		Assert.True(Game.curLayerHp < hp);

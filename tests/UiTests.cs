@@ -121,7 +121,7 @@ public class UiTests : GameTest
 		Frames(0.5f);
 		Assert.Equal("Depth: 0 m", popup.progressIndicatorLabel.text);
 		Frames(0.6f);
-		Assert.Equal("Depth: 630 m", popup.progressIndicatorLabel.text);
+		Assert.Equal("Depth: 830 m", popup.progressIndicatorLabel.text);
 		Assert.Equal(0.8f, popup.tunnelOverlaySprite.clipTopRight.y, 4);
 		Assert.Equal(Mathf.Lerp(startY, startY - popup.tunnelOverlaySprite.GetSpriteHeight() + 5, 0.2f), popup.progressIndicator.transform.localPosition.y, 3);
 		popup.closeButton.SimulateClick();
