@@ -82,7 +82,7 @@ public class DiggingTests : GameTest
 		Assert.True(Data.activePlanetData.currentlyComplete);
 		Assert.Equal(1, Data.activePlanetData.numTimesCompleted);
 		Assert.Equal(14d, Data.ReadStat(GameStatType.TOTAL_OBSIDIAN_LAYERS_DESTROYED));
-		Assert.Equal(29d, Data.curPendingPrestigeFossils);
-		Assert.Equal(29d, Data.ReadStat(GameStatType.MAX_PENDING_FOSSILS));
+		Assert.Equal(32d, Data.curPendingPrestigeFossils);
+		Assert.Equal(32d, Data.ReadStat(GameStatType.MAX_PENDING_FOSSILS));
 	}
 }

@@ -32,13 +32,13 @@ public class PlanetViewTests : GameTest
 		Assert.Equal(1, Game.curLayerId);
 		AssertGroundShows(1, Game.planetTimeline.GetTileSpriteNameForLayer(1));
 
-		// Layer 30 is the first obsidian one (tile 6), 314 the first core sample (tile 7).
-		Data.gameSave.curLayerId = 29;
+		// Layer 40 is the first obsidian one (tile 6), 414 the first core sample (tile 7).
+		Data.gameSave.curLayerId = 39;
 		Engine.Tick(1f / 60f);
-		AssertGroundShows(30, "planet_0_isotile_06");
-		Data.gameSave.curLayerId = 313;
+		AssertGroundShows(40, "planet_0_isotile_06");
+		Data.gameSave.curLayerId = 413;
 		Engine.Tick(1f / 60f);
-		AssertGroundShows(314, "planet_0_isotile_07");
+		AssertGroundShows(414, "planet_0_isotile_07");
 	}
 
 	[Fact]

@@ -38,7 +38,7 @@ public class PrestigeTests : GameTest
 		Assert.Equal(1, Data.activePlanetData.numTimesCompleted);
 		Assert.IsType<PopupCoreSampleComic>(Popups.topPopup);
 		Assert.Equal(1, Popups.numPopupsOnStack);
-		Assert.Equal(29d, Data.curPendingPrestigeFossils);
+		Assert.Equal(32d, Data.curPendingPrestigeFossils);
 		Assert.True(tab.notifierGameObject.activeSelf);
 		Assert.Equal("!", tab.notifierValueLabel.text);
 
@@ -47,8 +47,8 @@ public class PrestigeTests : GameTest
 		DigWithDrills(7.5f);
 		Assert.Equal(2, Data.activePlanetData.numTimesCompleted);
 		Assert.Equal(0, Popups.numPopupsOnStack);
-		// The core sample layer pays twice its fossils instead: 29 + 2 x 4.
-		Assert.Equal(37d, Data.curPendingPrestigeFossils);
+		// The core sample layer pays twice its fossils instead, raised 15% by the obsidian achievement: 32 + 2 x 4 x 1.15.
+		Assert.Equal(41.2, Data.curPendingPrestigeFossils, 6);
 	}
 
 	[Fact]
