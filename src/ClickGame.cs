@@ -31,8 +31,8 @@ public class ClickGame : PersistentSingleton<ClickGame>
 	public override void Awake()
 	{
 		base.Awake();
-		mPlayer = new Player();
 		mGameHud = new GameHud();
+		mPlayer = new Player();
 		gameObject.AddComponent<AchievementManager>();
 		gameObject.AddComponent<BuildingManager>();
 	}

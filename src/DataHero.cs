@@ -20,5 +20,17 @@ public class DataHero
 	/// <summary>
 	/// Money cost of the next level.
 	/// </summary>
-	public double upgradeCost { get { return heroDef.costForLevel(level + 1); } }
+	public double upgradeCost { get { return CostForLevels(1); } }
+
+	/// <summary>
+	/// Money cost of the next numLevels levels.
+	/// </summary>
+	public double CostForLevels(int numLevels)
+	{
+		double cost = 0;
+		for (int i = 1; i <= numLevels; i++) {
+			cost += heroDef.costForLevel(level + i);
+		}
+		return cost;
+	}
 }

@@ -7,6 +7,9 @@ public class DefHeroSkill : DefBase
 	public int heroLevelUnlockedAt { get; private set; }
 	public int startLevel { get; private set; }
 	public int maxLevel { get; private set; }
+	public int playerStatTypeDefId { get; private set; }
+	public int durationSeconds { get; private set; }
+	public int cooldownSeconds { get; private set; }
 
 	// exposed numbers
 	public double effectIncreasePerLevel { get; private set; }

@@ -38,6 +38,13 @@ public class Player
 		DefDataManager defs = Singleton<DefDataManager>.Instance;
 		int statId = (int)statType;
 		double total = 0;
+		// Hero skills count while in use.
+		HeroSkillManager heroSkillManager = Singleton<ClickGame>.Instance.gameHud.heroSkillManager;
+		foreach (DefHeroSkill def in defs.GetHeroSkillDefs()) {
+			if (def.playerStatTypeDefId == statId && heroSkillManager.SkillIsInUse(def.defId)) {
+				total += def.TotalEffectAtLevel(def.heroSkillData.level);
+			}
+		}
 		foreach (DefArtifact def in defs.GetArtifactDefs()) {
 			if (def.playerStatTypeDefId == statId && def.artifactData.unlocked) {
 				total += def.TotalEffectAtLevel(def.artifactData.level);
@@ -93,6 +100,7 @@ public class Player
 
 	public double dps { get { return mDps; } }
 	public double totalDiggerDamageMultiplier { get { return mTotalDiggerDamageMultiplier; } }
+	public double totalHeroDamageMultiplier { get { return mTotalHeroDamageMultiplier; } }
 
 	/// <summary>
 	/// Product of the effects of the digger's bought DiggerDpsMultiplier upgrades (1 when none).
