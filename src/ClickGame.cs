@@ -34,8 +34,8 @@ public class ClickGame : PersistentSingleton<ClickGame>
 	{
 		// Registered but not kept on a scene change, unlike the persistent services.
 		Singleton<ClickGame>.Register(this);
-		mPlayer = new Player();
 		mGameHud = new GameHud();
+		mPlayer = new Player();
 		gameObject.AddComponent<AchievementManager>();
 		gameObject.AddComponent<BuildingManager>();
 		mPlanetView = gameObject.AddComponent<PlanetView>();
