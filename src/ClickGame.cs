@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -25,6 +26,8 @@ public class ClickGame : PersistentSingleton<ClickGame>
 	[SerializeField] private Hero mHero;
 	private int mBuyQuantity = 1;
 	private float mRecalculateTimer;
+	private float mSpecialAdOfferTimer;
+	private int mNextAdOfferId;
 
 	//-- lifecycle
 
@@ -43,6 +46,7 @@ public class ClickGame : PersistentSingleton<ClickGame>
 			dirtUiItem.OnClick += HandleTap;
 		}
 		PlayerDataManager.OnFossilsModified += HandleFossilsModified;
+		PlayerDataManager.OnApplicationResumed += HandleApplicationResumed;
 		Player.OnDpsModified += HandleDpsModified;
 	}
 
@@ -52,6 +56,7 @@ public class ClickGame : PersistentSingleton<ClickGame>
 			dirtUiItem.OnClick -= HandleTap;
 		}
 		PlayerDataManager.OnFossilsModified -= HandleFossilsModified;
+		PlayerDataManager.OnApplicationResumed -= HandleApplicationResumed;
 		Player.OnDpsModified -= HandleDpsModified;
 	}
 
@@ -60,10 +65,20 @@ public class ClickGame : PersistentSingleton<ClickGame>
 		mPlanetTimeline = new PlanetTimeline(Singleton<PlayerDataManager>.Instance.activePlanetDef);
 		mDirtLayerLogic = new DirtLayerLogic();
 		StartLayer();
+		if (Singleton<PlayerDataManager>.Instance.StartStarterPackOffer()) {
+			Singleton<ModalDialogManager>.Instance.ShowDialog<DialogBuyStarterPack>("DialogBuyStarterPack",
+				new DialogDataBuyStarterPack(Singleton<IapManager>.Instance.starterPackCashStoreItemDef, UiTransitionType.Grow));
+		}
+		ShowAwayCoinsPopup();
 	}
 
 	void Update()
 	{
+		mSpecialAdOfferTimer += Time.deltaTime;
+		if (mSpecialAdOfferTimer >= Constants.SECONDS_BETWEEN_SPECIAL_AD_OFFERS) {
+			mSpecialAdOfferTimer = 0;
+			OfferSpecialAd();
+		}
 		mRecalculateTimer += Time.deltaTime;
 		if (mRecalculateTimer >= DPS_RECALCULATE_INTERVAL_S) {
 			mRecalculateTimer = 0;
@@ -80,6 +95,11 @@ public class ClickGame : PersistentSingleton<ClickGame>
 	void HandleDpsModified()
 	{
 		UpdateAwayCoinsPerSecond();
+	}
+
+	void HandleApplicationResumed(float elapsedTimeS, DateTime curDateTime)
+	{
+		ShowAwayCoinsPopup();
 	}
 
 	//-- accessors
@@ -219,6 +239,34 @@ public class ClickGame : PersistentSingleton<ClickGame>
 			return;
 		}
 		playerData.gameSave.awayCoinsPerSecond = mPlayer.dps * layerInfo.money * mPlayer.layerMoneyMultiplier / layerInfo.hp;
+	}
+
+	//-- offers
+
+	/// <summary>
+	/// Shows the pending away coins, unless an away coins popup already shows them.
+	/// </summary>
+	private void ShowAwayCoinsPopup()
+	{
+		PopupManager popupManager = Singleton<PopupManager>.Instance;
+		if (Singleton<PlayerDataManager>.Instance.pendingAwayCoins > 0 && popupManager.GetComponentInChildren<PopupAwayCoins>() == null
+			&& popupManager.GetComponentInChildren<PopupAwayCoinsDoubleWithAd>() == null) {
+			popupManager.ShowPopupOnStack<PopupAwayCoins>(new PopupDataBase(), true);
+		}
+	}
+
+	/// <summary>
+	/// Offers the next ad offer in turn when an ad is ready, no offer is running and no popup shows.
+	/// </summary>
+	private void OfferSpecialAd()
+	{
+		List<DefAdOffer> adOfferDefs = Singleton<DefDataManager>.Instance.GetAdOfferDefs();
+		if (!AdMediationManagerBase.manager.isAdAvailable || adOfferDefs.Exists(def => def.adOfferData.isRunning)
+			|| Singleton<PopupManager>.Instance.numPopupsOnStack > 0) {
+			return;
+		}
+		Singleton<PopupManager>.Instance.ShowPopupOnStack<PopupSpecialAdOffer>(new PopupDataSpecialAdOffer(mNextAdOfferId, UiTransitionType.Grow));
+		mNextAdOfferId = (mNextAdOfferId + 1) % adOfferDefs.Count;
 	}
 
 	//-- drops

@@ -24,6 +24,7 @@ public static class Constants
 
 	public const float MIN_SECONDS_BETWEEN_ARTIFACT_REROLL_AD_OFFERS = 600f;
 	public const int MAX_COIN_ITEM_DROPS_FOR_DIAMOND_BOOST_AND_AWAY_COINS = 20;
+	public const float SECONDS_BETWEEN_SPECIAL_AD_OFFERS = 600f;
 
 	//-- web pages
 

@@ -46,6 +46,7 @@ public class GameSave
 	public DateTime lastSaveTime;
 	public DateTime timeDoubleAwayCoinsAdOffered;
 	public DateTime timeArtifactRerollAdWatched;
+	public DateTime timeStarterPackOfferStarted;
 
 	//-- settings
 	public bool starterPackPurchased;

@@ -86,7 +86,21 @@ public class Player
 	}
 
 	public double layerMoneyMultiplier {
-		get { return 1 + ReadStat(PlayerStatType.LayerMoneyPercent) / 100.0; }
+		get { return (1 + ReadStat(PlayerStatType.LayerMoneyPercent) / 100.0) * AdOfferMultiplier(PlayerStatType.LayerMoneyPercent); }
+	}
+
+	/// <summary>
+	/// Product of the amounts of the running ad offers on the stat (1 when none).
+	/// </summary>
+	public double AdOfferMultiplier(PlayerStatType statType)
+	{
+		double multiplier = 1;
+		foreach (DefAdOffer def in Singleton<DefDataManager>.Instance.GetAdOfferDefs()) {
+			if (def.playerStatTypeDefId == (int)statType && def.adOfferData.isRunning) {
+				multiplier *= def.amount;
+			}
+		}
+		return multiplier;
 	}
 
 	//-- damage
@@ -116,6 +130,8 @@ public class Player
 		double fossilMultiplier = fossilDamageMultiplier;
 		double diggerMultiplier = (1 + ReadStat(PlayerStatType.AllDiggersDpsPercent) / 100.0) * fossilMultiplier;
 		double heroMultiplier = (1 + ReadStat(PlayerStatType.HeroDamagePercent) / 100.0) * fossilMultiplier;
+		diggerMultiplier *= AdOfferMultiplier(PlayerStatType.AllDiggersDpsPercent);
+		heroMultiplier *= AdOfferMultiplier(PlayerStatType.HeroDamagePercent);
 
 		double newDps = 0;
 		foreach (DefDigger def in Singleton<DefDataManager>.Instance.GetDiggerDefs()) {

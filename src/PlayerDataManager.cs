@@ -26,6 +26,7 @@ public class PlayerDataManager : PersistentSingleton<PlayerDataManager>
 
 	public const int CURRENT_VERSION = 2;
 	const double MIN_SECONDS_BETWEEN_DOUBLE_AWAY_COINS_AD_OFFERS = 30 * 60;
+	const double STARTER_PACK_LIMITED_TIME_S = 24 * 60 * 60;
 
 	private GameSaveManager mGameSaveManager;
 	private GameSave mGameSave;
@@ -374,9 +375,23 @@ public class PlayerDataManager : PersistentSingleton<PlayerDataManager>
 	public bool starterPackPurchased { get { return mGameSave.starterPackPurchased; } }
 
 	/// <summary>
-	/// Nothing starts a limited-time starter pack offer, so none has time left and the store offers the pack.
+	/// Time left of the limited-time offer; none before it starts or after it runs out, when the store offers the pack.
 	/// </summary>
-	public double starterPackLimitedTimeRemainingS { get { return 0; } }
+	public double starterPackLimitedTimeRemainingS {
+		get { return Math.Max(0, STARTER_PACK_LIMITED_TIME_S - (DateTime.UtcNow - mGameSave.timeStarterPackOfferStarted).TotalSeconds); }
+	}
+
+	/// <summary>
+	/// Starts the limited-time offer once, on a save whose pack is unbought; true when it starts now.
+	/// </summary>
+	public bool StartStarterPackOffer()
+	{
+		if (mGameSave.starterPackPurchased || mGameSave.timeStarterPackOfferStarted != DateTime.MinValue) {
+			return false;
+		}
+		mGameSave.timeStarterPackOfferStarted = DateTime.UtcNow;
+		return true;
+	}
 
 	public void SetStarterPackPurchased()
 	{

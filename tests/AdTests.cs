@@ -17,7 +17,7 @@ public class AdTests : GameTest
 		UnityEngine.Engine.Pause(true);
 		Data.gameSave.lastSaveTime = DateTime.UtcNow.AddHours(-1);
 		UnityEngine.Engine.Pause(false);
-		return Singleton<PopupManager>.Instance.ShowPopupOnStack<PopupAwayCoins>(new PopupDataBase());
+		return (PopupAwayCoins)Singleton<PopupManager>.Instance.topPopup;
 	}
 
 	[Fact]

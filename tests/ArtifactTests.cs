@@ -173,6 +173,7 @@ public class ArtifactTests : GameTest
 	public void AdRerollWorksOnceThenCountsDownUntilTheOfferReturns()
 	{
 		PrestigedSave(100, 0);
+		Dialogs.CloseDialog();	// the starter pack offer of a new save
 		PopupBuyArtifacts popup = OpenPopup(OpenList());
 		int[] before = Offer();
 		Assert.False(popup.rerollFreeWithAdsButtonUpDownDisabledButton.disabled);

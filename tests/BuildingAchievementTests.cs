@@ -39,6 +39,7 @@ public class BuildingAchievementTests : GameTest
 		}
 		Assert.Equal(0, Building(0).buildingData.level);
 		Engine.Tick(60f);
+		Singleton<PopupManager>.Instance.DismissPopup();	// the special ad offer made in the half hour
 		Assert.Equal(1, Building(0).buildingData.level);
 		Assert.Equal("Level 1", workshop.levelLabel.text);
 		Assert.Equal("All diggers deal +10% damage", workshop.effectLabel.text);

@@ -8,6 +8,9 @@ public class StoreTests : GameTest
 {
 	static PopupDiamondStore OpenStore()
 	{
+		// The starter pack offer of the new save has run out, so the store lists the pack.
+		Data.gameSave.timeStarterPackOfferStarted = DateTime.UtcNow.AddDays(-1);
+		Singleton<ModalDialogManager>.Instance.CloseDialog();
 		PopupDiamondStore store = Singleton<PopupManager>.Instance.ShowPopupOnStack<PopupDiamondStore>(new PopupDataDiamondStore(UiTransitionType.None));
 		Frames(0.1f);
 		return store;

@@ -42,6 +42,7 @@ public class UiTests : GameTest
 	public void CurrencyDialogShowsTheDropIconAndAmountFormat(ItemDropType type, bool yes, string icon, string amount, string sound)
 	{
 		StartGame();
+		Dialogs.CloseDialog();	// the starter pack offer of a new save
 		string pressed = null;
 		DialogYesNoCurrency dialog = Dialogs.ShowDialog<DialogYesNoCurrency>("cost", new DialogDataYesNoCurrency(type, 1234567, L.Get("ArtifactRerollConfirmation"),
 			() => pressed = "no", () => pressed = "yes", L.Get("ButtonNo"), L.Get("ButtonYes"), Grow));
