@@ -103,6 +103,8 @@ public class ArtifactTests : GameTest
 		popup.buyArtifactItemsList[1].uiItem.SimulateClick();
 		DefArtifact chosen = Singleton<DefDataManager>.Instance.GetArtifactDefs().Single(d => d.artifactData.artifactStoreOrder == 1);
 		Assert.Equal(chosen.name, popup.buyArtifactSelectedItem.nameLabel.text);
+		// The prestige achievement may already raise the same stat.
+		double statBefore = Game.player.ReadStat((PlayerStatType)chosen.playerStatTypeDefId);
 		popup.buyButton.SimulateClick();
 		((DialogYesNoCurrency)Dialogs.currentDialog).yesButton.SimulateClick();
 		Frames(0.1f);
@@ -112,7 +114,7 @@ public class ArtifactTests : GameTest
 		Assert.Equal(1, chosen.artifactData.unlockOrder);
 		Assert.Empty(Offer());
 		Assert.Equal(chosen.name, ((ArtifactListItem)Rows(list)[1]).nameLabel.text);
-		Assert.Equal(chosen.amountPerLevel, Game.player.ReadStat((PlayerStatType)chosen.playerStatTypeDefId));
+		Assert.Equal(statBefore + chosen.amountPerLevel, Game.player.ReadStat((PlayerStatType)chosen.playerStatTypeDefId));
 		Assert.Null(Singleton<PopupManager>.Instance.topPopup);
 		((DialogYesNo)Dialogs.currentDialog).yesButton.SimulateClick();
 		Assert.Equal(new[] { Constants.URL_RATE_GAME }, Application.openedUrls);
