@@ -104,7 +104,7 @@ public class Player
 	/// <summary>
 	/// Product of the amounts of the running ad offers on the stat (1 when none).
 	/// </summary>
-	public double AdOfferMultiplier(PlayerStatType statType)
+	private double AdOfferMultiplier(PlayerStatType statType)
 	{
 		double multiplier = 1;
 		foreach (DefAdOffer def in Singleton<DefDataManager>.Instance.GetAdOfferDefs()) {
