@@ -101,9 +101,13 @@ public class ClickGame : PersistentSingleton<ClickGame>
 		UpdateAwayCoinsPerSecond();
 	}
 
+	/// <summary>
+	/// The away coins show on the next frame, after the other resume handlers, such as a free diamonds row
+	/// that dismisses its store, have run.
+	/// </summary>
 	void HandleApplicationResumed(float elapsedTimeS, DateTime curDateTime)
 	{
-		ShowAwayCoinsPopup();
+		this.CallActionDelayed(ShowAwayCoinsPopup);
 	}
 
 	//-- accessors

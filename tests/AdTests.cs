@@ -17,6 +17,7 @@ public class AdTests : GameTest
 		UnityEngine.Engine.Pause(true);
 		Data.gameSave.lastSaveTime = DateTime.UtcNow.AddHours(-1);
 		UnityEngine.Engine.Pause(false);
+		Frames(0.1f);
 		return (PopupAwayCoins)Singleton<PopupManager>.Instance.topPopup;
 	}
 

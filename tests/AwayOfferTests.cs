@@ -42,6 +42,7 @@ public class AwayOfferTests : GameTest
 		Engine.Pause(false);
 		Engine.Pause(true);
 		Engine.Pause(false);
+		Frames(0.1f);
 		PopupAwayCoins popup = Assert.IsType<PopupAwayCoins>(Popups.topPopup);
 		Assert.Equal(1, Popups.numPopupsOnStack);
 		Assert.Equal(coins.SpecialFormat(), popup.numPendingCoinsLabel.text);

@@ -146,19 +146,31 @@ public class StoreTests : GameTest
 	[InlineData(typeof(TwitterListItem), FlagType.FOLLOWED_ON_TWITTER, Constants.URL_TWITTER)]
 	[InlineData(typeof(FacebookListItem), FlagType.LIKED_ON_FACEBOOK, Constants.URL_FACEBOOK)]
 	[InlineData(typeof(MoreGamesListItem), FlagType.MORE_GAMES_CLICKED, Constants.URL_MORE_GAMES)]
-	public void FreeDiamondsButtonOpensItsUrlAndTheNextResumePays(Type itemType, FlagType flag, string url)
+	public void FreeDiamondsButtonOpensItsUrlAndTheNextResumePaysClosesTheStoreThenOffersAwayCoins(Type itemType, FlagType flag, string url)
 	{
 		StartGame();
+		Data.AddMoney(5);
+		Data.LevelUpDigger(Singleton<DefDataManager>.Instance.GetDiggerDef(0), 1);
 		BaseListItem item = Items<BaseListItem>(OpenStore()).Single(i => i.GetType() == itemType);
 		item.GetComponentInChildren<tk2dUIItem>().SimulateClick();
 		Assert.Equal(url, Application.openedUrls.Single());
 		Assert.Equal(0, Data.curDiamonds);
 
 		Engine.Pause(true);
+		Data.gameSave.lastSaveTime = DateTime.UtcNow.AddHours(-1);
 		Engine.Pause(false);
+		Frames(0.1f);
 
 		Assert.Equal(10, Data.curDiamonds);
 		Assert.True(Data.FlagIsSet(flag));
-		Assert.Equal(0, Singleton<PopupManager>.Instance.numPopupsOnStack);
+		PopupManager popups = Singleton<PopupManager>.Instance;
+		Assert.IsType<PopupAwayCoins>(popups.topPopup);
+		Assert.Equal(1, popups.numPopupsOnStack);
+		Assert.True(Data.pendingAwayCoins > 0);
+
+		Engine.Pause(true);
+		Engine.Pause(false);
+		Frames(0.1f);
+		Assert.Equal(10, Data.curDiamonds);
 	}
 }
