@@ -27,10 +27,6 @@ public class DataHero
 	/// </summary>
 	public double CostForLevels(int numLevels)
 	{
-		double cost = 0;
-		for (int i = 1; i <= numLevels; i++) {
-			cost += heroDef.costForLevel(level + i);
-		}
-		return cost;
+		return Helpers.CostForLevels(heroDef.costForLevel, level, numLevels);
 	}
 }

@@ -56,6 +56,18 @@ public static class Helpers
 	}
 
 	/// <summary>
+	/// Cost of buying numLevels on top of curLevel: costForLevel summed over those levels.
+	/// </summary>
+	public static double CostForLevels(Func<int, double> costForLevel, int curLevel, int numLevels)
+	{
+		double cost = 0;
+		for (int i = 1; i <= numLevels; i++) {
+			cost += costForLevel(curLevel + i);
+		}
+		return cost;
+	}
+
+	/// <summary>
 	/// "h:mm:ss", or "m:ss" under an hour unless alwaysShowHours.
 	/// </summary>
 	public static string FormatTimeHoursMinutesAndSeconds(int totalSeconds, bool alwaysShowHours)

@@ -250,22 +250,17 @@ public class PlayerDataManager : PersistentSingleton<PlayerDataManager>
 	//-- purchases
 
 	/// <summary>
-	/// Raises the digger by numLevels, unlocks the upgrades its new level reaches and spends the cost
-	/// of those levels.
-	/// </summary>
-	/// <summary>
 	/// Money for the digger's next numLevels levels.
 	/// </summary>
 	public double CostForDiggerLevels(DefDigger diggerDef, int numLevels)
 	{
-		int level = GetDiggerData(diggerDef.defId).level;
-		double cost = 0;
-		for (int i = 1; i <= numLevels; i++) {
-			cost += diggerDef.costForLevel(level + i);
-		}
-		return cost;
+		return Helpers.CostForLevels(diggerDef.costForLevel, GetDiggerData(diggerDef.defId).level, numLevels);
 	}
 
+	/// <summary>
+	/// Raises the digger by numLevels, unlocks the upgrades its new level reaches and spends the cost
+	/// of those levels.
+	/// </summary>
 	public void LevelUpDigger(DefDigger diggerDef, int numLevels)
 	{
 		DataDigger diggerData = GetDiggerData(diggerDef.defId);
