@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Achievement definition whose per-level required and reward values are parsed from
@@ -57,19 +58,19 @@ public class DefAchievement : DefBase
 			string stringToParse = valuesAsString[i];
 			// Each entry is parsed as double first; one that does not parse throws, including an
 			// empty entry from a trailing comma.
-			if (double.Parse(stringToParse) > float.MaxValue) {
-				parsedDouble = double.Parse(stringToParse);
+			if (double.Parse(stringToParse, CultureInfo.InvariantCulture) > float.MaxValue) {
+				parsedDouble = double.Parse(stringToParse, CultureInfo.InvariantCulture);
 			}
 			else if (stringToParse.Contains(".")) {
 				// Entries with a decimal point pass through float, so only about 7 significant
 				// digits survive, e.g. 0.1 is stored as 0.100000001490116.
-				parsedDouble = float.Parse(stringToParse);
+				parsedDouble = float.Parse(stringToParse, CultureInfo.InvariantCulture);
 			}
-			else if (double.Parse(stringToParse) > int.MaxValue) {//the value are in billions and more
-				parsedDouble = double.Parse(stringToParse);
+			else if (double.Parse(stringToParse, CultureInfo.InvariantCulture) > int.MaxValue) {//the value are in billions and more
+				parsedDouble = double.Parse(stringToParse, CultureInfo.InvariantCulture);
 			}
 			else {
-				parsedDouble = int.Parse(stringToParse);  
+				parsedDouble = int.Parse(stringToParse, CultureInfo.InvariantCulture);  
 			}   
 
 			mRequiredValues.Add(parsedDouble);
@@ -84,17 +85,17 @@ public class DefAchievement : DefBase
 		double parsedDouble = 0;
 		for (int i = 0; i < valuesAsString.Length; i++) {
 			string stringToParse = valuesAsString[i];
-			if (double.Parse(stringToParse) > float.MaxValue) {
-				parsedDouble = double.Parse(stringToParse);
+			if (double.Parse(stringToParse, CultureInfo.InvariantCulture) > float.MaxValue) {
+				parsedDouble = double.Parse(stringToParse, CultureInfo.InvariantCulture);
 			}
 			else if (stringToParse.Contains(".")) {
-				parsedDouble = float.Parse(stringToParse);
+				parsedDouble = float.Parse(stringToParse, CultureInfo.InvariantCulture);
 			}
-			else if (double.Parse(stringToParse) > int.MaxValue) {//the value are in billions and more
-				parsedDouble = double.Parse(stringToParse);
+			else if (double.Parse(stringToParse, CultureInfo.InvariantCulture) > int.MaxValue) {//the value are in billions and more
+				parsedDouble = double.Parse(stringToParse, CultureInfo.InvariantCulture);
 			}
 			else {
-				parsedDouble = int.Parse(stringToParse);  
+				parsedDouble = int.Parse(stringToParse, CultureInfo.InvariantCulture);  
 			}   
 
 			mRewardValues.Add(parsedDouble);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// One building level: its own effect, costs, build hours, and the running total of effects up to
@@ -89,17 +90,17 @@ public class DefBuilding : DefBase
 			string stringToParse = valuesAsString[i];
 			// Same parse rules as achievements: values above float range stay double, decimals
 			// pass through float, large integers stay double.
-			if (double.Parse(stringToParse) > float.MaxValue) {
-				parsedDouble = double.Parse(stringToParse);
+			if (double.Parse(stringToParse, CultureInfo.InvariantCulture) > float.MaxValue) {
+				parsedDouble = double.Parse(stringToParse, CultureInfo.InvariantCulture);
 			}
 			else if (stringToParse.Contains(".")) {
-				parsedDouble = float.Parse(stringToParse);
+				parsedDouble = float.Parse(stringToParse, CultureInfo.InvariantCulture);
 			}
-			else if (double.Parse(stringToParse) > int.MaxValue) {//the value are in billions and more
-				parsedDouble = double.Parse(stringToParse);
+			else if (double.Parse(stringToParse, CultureInfo.InvariantCulture) > int.MaxValue) {//the value are in billions and more
+				parsedDouble = double.Parse(stringToParse, CultureInfo.InvariantCulture);
 			}
 			else {
-				parsedDouble = int.Parse(stringToParse);  
+				parsedDouble = int.Parse(stringToParse, CultureInfo.InvariantCulture);  
 			}   
 
 			mEffectValues.Add(parsedDouble);
@@ -116,7 +117,7 @@ public class DefBuilding : DefBase
 			string stringToParse = valuesAsString[i];
 			// Costs must be whole numbers within int range; a dot in an entry makes int.Parse
 			// throw.
-			parsedInt = int.Parse(stringToParse);  
+			parsedInt = int.Parse(stringToParse, CultureInfo.InvariantCulture);  
 
 			mDiamondCostValues.Add(parsedInt);
 		}
@@ -130,7 +131,7 @@ public class DefBuilding : DefBase
 		int parsedInt = 0;
 		for (int i = 0; i < valuesAsString.Length; i++) {
 			string stringToParse = valuesAsString[i];
-			parsedInt = int.Parse(stringToParse);  
+			parsedInt = int.Parse(stringToParse, CultureInfo.InvariantCulture);  
 			
 			mDiamondSkipCostValues.Add(parsedInt);
 		}
@@ -145,7 +146,7 @@ public class DefBuilding : DefBase
 		for (int i = 0; i < valuesAsString.Length; i++) {
 			string stringToParse = valuesAsString[i];
 			// Hours may be fractional, e.g. 0.5 gives 1800 seconds.
-			parsedFloat = float.Parse(stringToParse);  
+			parsedFloat = float.Parse(stringToParse, CultureInfo.InvariantCulture);  
 			
 			mHourValues.Add(parsedFloat);
 		}

@@ -62,11 +62,11 @@ public class PopupAwayCoinsDoubleWithAd : PopupBase
 			Singleton<AnalyticsManager>.Instance.LogRewardedAdReason(RewardedAdReason.DoubleAwayCoins);
 		}
 
-		// The reward callback ignores its flag and always pays double, and pending coins are read
-		// when it runs, not at click time.
+		// Double only for a watched ad, else the plain coins; pending coins are read when the
+		// callback runs, not at click time.
 		AdMediationManagerBase.manager.PlayIncentivizedVideo((giveReward) => 
 		{
-			ProcessCoins(Singleton<PlayerDataManager>.Instance.pendingAwayCoins * 2);
+			ProcessCoins(Singleton<PlayerDataManager>.Instance.pendingAwayCoins * (giveReward ? 2 : 1));
 		});
 	}
 	

@@ -154,10 +154,12 @@ public class PopupBuyArtifacts : PopupBase
 	
 	private void WatchedAdCB(bool adWatched)
 	{
-		// The flag is ignored, so a reroll happens and the ad timer restarts whether or not the ad
-		// was finished.
-		Reroll();
-		ResetAdTimeOffer();
+		// Only a finished ad rerolls and restarts the ad timer.
+		if (adWatched)
+		{
+			Reroll();
+			ResetAdTimeOffer();
+		}
 		RefreshUi();
 	}
 	

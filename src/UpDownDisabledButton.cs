@@ -42,8 +42,8 @@ public class UpDownDisabledButton : tk2dUIBaseItemControl
 		{
 			uiItem.OnDown += ButtonDown;
 			
-			// Handlers are added and removed with the same flag; changing the flag while enabled
-			// leaves the wrong handler attached.
+			// Handlers are added and removed with the same flag; InternalSetUseOnReleaseInsteadOfOnUp
+			// moves them when the flag changes while enabled.
 			if (useOnReleaseInsteadOfOnUp)
 			{
 				uiItem.OnRelease += ButtonUp;
@@ -75,7 +75,11 @@ public class UpDownDisabledButton : tk2dUIBaseItemControl
 	private void ButtonUp()
 	{
 		isDown = false;
-		SetState();
+		// A button disabled while pressed keeps showing only its disabled state.
+		if (!isDisabled)
+		{
+			SetState();
+		}
 	}
 
 	private void ButtonDown()
@@ -135,6 +139,15 @@ public class UpDownDisabledButton : tk2dUIBaseItemControl
 	/// </summary>
 	public void InternalSetUseOnReleaseInsteadOfOnUp(bool state)
 	{
+		// While enabled, the up handler moves to the new event, so OnDisable removes the one attached.
+		if (isActiveAndEnabled)
+		{
+			OnDisable();
+		}
 		useOnReleaseInsteadOfOnUp = state;
+		if (isActiveAndEnabled)
+		{
+			OnEnable();
+		}
 	}
 }

@@ -114,9 +114,8 @@ public class tk2dUIExtTabContainerBottomLists : MonoBehaviour
 
 	public void SelectTab(int tabIndex, bool isFirstSelection = false)
 	{
-		// Clamped to the full tab array, not to the visible count, so a hidden index can still
-		// pass.
-		selectedTab = Mathf.Clamp(tabIndex, 0, tabs.Length-1);
+		// Clamped to the visible tabs, so an index past them selects the last visible one.
+		selectedTab = Mathf.Clamp(tabIndex, 0, mNumTabsToShow-1);
 		
 		// Only visible tabs are switched on or off.
 		for(int i = 0; i < mNumTabsToShow; i++)

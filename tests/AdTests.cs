@@ -64,17 +64,20 @@ public class AdTests : GameTest
 		Assert.Equal(0, Singleton<PopupManager>.Instance.numPopupsOnStack);
 	}
 
-	[Fact]
-	public void DoubleOfferYesPlaysTheAdAndPaysTwice()
+	[Theory]
+	[InlineData(true, 2)]
+	[InlineData(false, 1)]	// the ad is closed before it ends: the plain coins
+	public void DoubleOfferYesPlaysTheAdAndPaysTwiceWhenItIsWatched(bool watched, int times)
 	{
 		double expected;
 		AwayAnHour(out expected).claimButton.SimulateClick();
 		PopupAwayCoinsDoubleWithAd offer = (PopupAwayCoinsDoubleWithAd)Singleton<PopupManager>.Instance.topPopup;
 		double money = Data.curMoney;
+		AdNetwork.SetRewardedVideoReadyForTest(watched);
 		offer.yesButton.SimulateClick();
 
-		Assert.Equal(money + 2 * expected, Data.curMoney);
-		Assert.Equal(1, Data.ReadStat(GameStatType.ADS_WATCHED));
+		Assert.Equal(money + times * expected, Data.curMoney);
+		Assert.Equal(times - 1, Data.ReadStat(GameStatType.ADS_WATCHED));
 		Assert.Equal(0, Data.pendingAwayCoins);
 		Assert.False(Data.shouldOfferDoubleAwayCoinsAd);
 		Assert.Equal(0, Singleton<PopupManager>.Instance.numPopupsOnStack);

@@ -180,6 +180,15 @@ public class ArtifactTests : GameTest
 		int[] before = Offer();
 		Assert.False(popup.rerollFreeWithAdsButtonUpDownDisabledButton.disabled);
 
+		// An ad closed before it ends rerolls nothing and keeps the offer.
+		popup.rerollFreeWithAdButton.SimulateClick();
+		AdNetwork.SetRewardedVideoReadyForTest(false);
+		((DialogArtifactsRerollWithAd)Dialogs.currentDialog).yesButton.SimulateClick();
+		Frames(0.5f);
+		Assert.Equal(before, Offer());
+		Assert.False(popup.rerollFreeWithAdsButtonUpDownDisabledButton.disabled);
+		AdNetwork.SetRewardedVideoReadyForTest(true);
+
 		popup.rerollFreeWithAdButton.SimulateClick();
 		((DialogArtifactsRerollWithAd)Dialogs.currentDialog).yesButton.SimulateClick();
 		Frames(2.1f);

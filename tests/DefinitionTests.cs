@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 public class DefinitionTests : GameTest
@@ -40,6 +41,16 @@ public class DefinitionTests : GameTest
 		Assert.Equal(1800f, workshop.SecondsForLevel(1));
 		Assert.Equal("All diggers deal +25% damage", workshop.GetDescription(2));
 		Assert.Equal("+100% damage for all diggers", workshop.GetEffectDescriptionFromNormalPlayerStat(4));
+
+		// A device with comma decimals and dot grouping reads the sheet's 0.5 hours the same.
+		CultureInfo device = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try {
+			workshop.CacheValues();
+		} finally {
+			CultureInfo.CurrentCulture = device;
+		}
+		Assert.Equal(1800f, workshop.SecondsForLevel(1));
 	}
 
 	[Fact]

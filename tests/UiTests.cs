@@ -182,6 +182,11 @@ public class UiTests : GameTest
 		button.disabled = false;
 		button.uiItem.SimulateClick();
 		Assert.Equal("down>up", pressed + ">" + state());
+		// Disabled by its own click, it shows only the disabled state when the release comes.
+		button.InternalSetUseOnReleaseInsteadOfOnUp(true);
+		button.uiItem.OnClick += () => button.disabled = true;
+		button.uiItem.SimulateClick();
+		Assert.Equal("disabled", state());
 
 		SettingsStatsListItem stats = Make<SettingsStatsListItem>(Game.transform);
 		stats.Initialize(new StatsGroup { title = "Stats", statNames = L.Get("GameStat_0") + "\n" + L.Get("GameStat_2"), statValues = "12\n3" });

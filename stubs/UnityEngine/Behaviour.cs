@@ -7,5 +7,10 @@ namespace UnityEngine
 		{
 			get { return !mEngineDestroyed && gameObject is not null && gameObject.activeInHierarchy; }
 		}
+
+		public bool isActiveAndEnabled
+		{
+			get { return EngineActive; }
+		}
 	}
 }
