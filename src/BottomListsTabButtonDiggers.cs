@@ -4,8 +4,8 @@
 /// </summary>
 public class BottomListsTabButtonDiggers : BottomListsTabButton
 {
-	private DefDigger mHighestLockedDiggerDef;
-	private DataDigger mHighestLockedDiggerData;
+	private DefDigger mHighestUnlockedDiggerDef;
+	private DataDigger mHighestUnlockedDiggerData;
 
 	private PlayerDataManager mPlayerDataManager;
 
@@ -51,8 +51,8 @@ public class BottomListsTabButtonDiggers : BottomListsTabButton
 	private void HandleDiggerUnlocked(DataDigger diggerData)
 	{
 		// The newly unlocked digger becomes the one to watch, replacing any previous target.
-		mHighestLockedDiggerData = diggerData;
-		mHighestLockedDiggerDef = diggerData.diggerDef;
+		mHighestUnlockedDiggerData = diggerData;
+		mHighestUnlockedDiggerDef = diggerData.diggerDef;
 
 		UpdateUi();
 	}
@@ -64,8 +64,8 @@ public class BottomListsTabButtonDiggers : BottomListsTabButton
 		// tracking; the notifier itself is not hidden here.
 		if(dataDigger.isFinalDigger)
 		{
-			mHighestLockedDiggerDef = null;
-			mHighestLockedDiggerData = null;
+			mHighestUnlockedDiggerDef = null;
+			mHighestUnlockedDiggerData = null;
 		}
 	}
 
@@ -74,8 +74,8 @@ public class BottomListsTabButtonDiggers : BottomListsTabButton
 	{
 		bool shouldActivateNotifier = false;
 
-		//if we have a mHighestLockedDiggerData and we can afford to purchase it, show the notifier!
-		if(mHighestLockedDiggerData != null && mPlayerDataManager.CanAffordPurchaseWithMoney(mHighestLockedDiggerData.diggerDef.baseCost))
+		//if we have a mHighestUnlockedDiggerData and we can afford to purchase it, show the notifier!
+		if(mHighestUnlockedDiggerData != null && mPlayerDataManager.CanAffordPurchaseWithMoney(mHighestUnlockedDiggerData.diggerDef.baseCost))
 		{
 			shouldActivateNotifier = true;
 		}
@@ -106,8 +106,8 @@ public class BottomListsTabButtonDiggers : BottomListsTabButton
 
 			if(curDiggerData.isUnlocked && curDiggerData.level == 0)
 			{
-				mHighestLockedDiggerDef = curDiggerDef;
-				mHighestLockedDiggerData = curDiggerData;
+				mHighestUnlockedDiggerDef = curDiggerDef;
+				mHighestUnlockedDiggerData = curDiggerData;
 				highestUnlockedDiggerDataFound = true;
 				break;
 			}
@@ -116,8 +116,8 @@ public class BottomListsTabButtonDiggers : BottomListsTabButton
 		// With no match, both fields are cleared so UpdateUi never shows the notifier.
 		if(!highestUnlockedDiggerDataFound)
 		{
-			mHighestLockedDiggerDef = null;
-			mHighestLockedDiggerData = null;
+			mHighestUnlockedDiggerDef = null;
+			mHighestUnlockedDiggerData = null;
 		}
 	}
 }

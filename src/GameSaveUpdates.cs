@@ -83,7 +83,7 @@ public static class GameSaveUpdates {
 			awardAdUnlocked = true;
 		}
 		
-		int addAdReward = 0;
+		int numAddedAdRewards = 0;
 		for(int i = gameSave.adRewardData.Count; i < Singleton<DefDataManager>.Instance.GetAdRewardDefs().Count; i++) {
 			DefAdReward itemDef = Singleton<DefDataManager>.Instance.GetAdRewardDef(i);
 			Session.Log("GameSaveUpdates.AddNewAdRewardData adding DataAdReward at index {0}, def ID: {1} -> {2}", i, itemDef.defId, itemDef.description);
@@ -91,7 +91,7 @@ public static class GameSaveUpdates {
 
 			// If the previous last reward was claimable, only the first newly added reward starts
 			// claimable; later ones start locked.
-			if (awardAdUnlocked && addAdReward == 0) {
+			if (awardAdUnlocked && numAddedAdRewards == 0) {
 				item.Init(itemDef.defId, true);
 			}
 			else {
@@ -99,7 +99,7 @@ public static class GameSaveUpdates {
 			}
 			
 			gameSave.adRewardData.Add(item);
-			addAdReward++;
+			numAddedAdRewards++;
 		}
 	}
 }

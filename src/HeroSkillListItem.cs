@@ -97,7 +97,7 @@ public class HeroSkillListItem : BaseListItem
 		// The cost is read before the level changes, because upgradeCost is taken from the data
 		// and may rise with the level.
 		double curCost = mHeroSkillData.upgradeCost;
-		bool isSecondClick = false;
+		bool isUnlockPurchase = false;
 
 		// The first click buys the skill at its current level, and later clicks raise the level by
 		// one.
@@ -108,7 +108,7 @@ public class HeroSkillListItem : BaseListItem
 		else
 		{
 			mHeroSkillData.isPurchased = true;
-			isSecondClick = true;
+			isUnlockPurchase = true;
 
 			if (!PlayerDataManager.Instance.FlagIsSet(FlagType.SHOW_HERO_SKILLS_PANEL_IN_LIST))
 			{
@@ -128,9 +128,8 @@ public class HeroSkillListItem : BaseListItem
 
 		RefreshUi();
 
-		// Despite its name, isSecondClick is true only for the purchase click, and it decides
-		// which of the two events is raised.
-		if (isSecondClick)
+		// The purchase click raises the unlock event, later clicks the upgrade event.
+		if (isUnlockPurchase)
 		{
 			if (OnHeroSkillUnlockPurchased != null)
 				OnHeroSkillUnlockPurchased(mHeroSkillDef.defId);

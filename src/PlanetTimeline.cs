@@ -157,11 +157,11 @@ public class PlanetTimeline {
 	/// point growth slows to 1.145 per difficulty step.
 	/// </summary>
 	public double HpForDifficulty( double difficulty ) {
-		double fossilsBase = INITIAL_DIFFICULTY_CUTOFF_FOSSILS;
+		double baseHp = INITIAL_DIFFICULTY_CUTOFF_FOSSILS;
 		if( difficulty <= INITIAL_DIFFICULTY_CUTOFF ) {
-			return fossilsBase*System.Math.Pow(1.2, difficulty-1);
+			return baseHp*System.Math.Pow(1.2, difficulty-1);
 		}
-		return fossilsBase*(System.Math.Pow(1.2, 19) * System.Math.Pow(1.145, difficulty - INITIAL_DIFFICULTY_CUTOFF ) );
+		return baseHp*(System.Math.Pow(1.2, 19) * System.Math.Pow(1.145, difficulty - INITIAL_DIFFICULTY_CUTOFF ) );
 	}
 
 
@@ -218,7 +218,7 @@ public class PlanetTimeline {
 
 		DefHero heroDef = Singleton<DefDataManager>.Instance.GetHeroDef( 0 );
 		for( int i=0; i<100; i++ ) {
-			double newEnemyDamage = heroDef.totalClickDamageAtLevel( i, true );
+			double clickDamage = heroDef.totalClickDamageAtLevel( i, true );
 
 			double damagePerLevel = Helpers.CalculateDamageIncrease( 1, i, heroDef.baseDamage, heroDef.damageMultiplier );
 			double cost = heroDef.costForLevel( i );
@@ -233,7 +233,7 @@ public class PlanetTimeline {
 
 		GetLayerInfo( layerId, ref planetLayerInfo );
 
-		double newEnemyDamage = HpForDifficulty( planetLayerInfo.difficulty );
+		double layerHp = HpForDifficulty( planetLayerInfo.difficulty );
 
 	}
 

@@ -427,17 +427,17 @@ public class PopupBuyArtifacts : PopupBase
 				}
 			}
 			
-			int wantedStoreOrder = 0;
+			int nextPickIndex = 0;
 			for (int i = curNumArtifactsSelected; i < numArtifactsPerRow; i++)
 			{
 				// Enough entries exist here because the row was capped to the number of locked
 				// artifacts, all of which are in the two lists.
-				DefArtifact def = preferablyNotSelectedDefs[wantedStoreOrder];
+				DefArtifact def = preferablyNotSelectedDefs[nextPickIndex];
 				// New picks take the slots after the ones already kept, so the sort below keeps
 				// slot order.
 				def.artifactData.artifactStoreOrder = i;
 				artifactDataToOffer.Add(def.artifactData);
-				wantedStoreOrder++;
+				nextPickIndex++;
 			}
 		}
 
