@@ -23,9 +23,9 @@ public class PlanetTimeline {
 
 	private const double INITIAL_DIFFICULTY_CUTOFF = 20;
 	/// <summary>
-	/// 10 * 5 = 50, the base hp at difficulty 1.
+	/// The base hp at difficulty 1.
 	/// </summary>
-	private const double INITIAL_DIFFICULTY_CUTOFF_FOSSILS = NUM_CORE_SAMPLE_LAYERS*5;
+	private const double INITIAL_DIFFICULTY_CUTOFF_FOSSILS = 50;
 
 	private List<PlanetRegion> mPlanetRegions;
 	private List<string> mRegionTileSpriteNames;
