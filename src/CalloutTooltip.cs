@@ -59,7 +59,7 @@ public class CalloutTooltip : CalloutBase
 		{
 			mShowing = false;
 			mCurTimeS = 0;
-			visualParent.gameObject.SetActive(false);
+			visualParent.SetActive(false);
 		}
 		else
 		{
@@ -81,7 +81,7 @@ public class CalloutTooltip : CalloutBase
 		if(mCurTimeS >= mDelayBeforeShowing)
 		{
 			mShowing = true;
-			visualParent.gameObject.SetActive(true);
+			visualParent.SetActive(true);
 		}
 	}
 }

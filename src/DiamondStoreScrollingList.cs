@@ -111,7 +111,6 @@ public class DiamondStoreScrollingList : BaseVerticalScrollingList {
         }
         
         // Scrolling is turned off when all items fit, so short lists stay fixed.
-        float visibleAreaLength = this.visibleAreaLength;
         if (contentLength < visibleAreaLength) {
             DisableScrolling();
         }

@@ -37,7 +37,6 @@ public class DiggerUpgradesScrollingList : BaseVerticalScrollingList {
         }
         
         // Scrolling is turned off when all items fit.
-        float visibleAreaLength = this.visibleAreaLength;
         if (contentLength < visibleAreaLength) {
             DisableScrolling();
         }

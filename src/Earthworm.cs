@@ -48,7 +48,7 @@ public class Earthworm : SpineCharacterBase
 		
 		// The loot is scheduled 0.1 s later on ClickGame, not on this worm. The drop uses the
 		// worm's position at that moment.
-		MonoExtensions.CallActionDelayed(Singleton<ClickGame>.Instance, delegate 
+		Singleton<ClickGame>.Instance.CallActionDelayed(() =>
 		{
 			if (mDropDiamonds)
 			{
@@ -58,7 +58,7 @@ public class Earthworm : SpineCharacterBase
 				{
 					numDiamonds = 5;
 				}
-				Singleton<ClickGame>.Instance.CreateItemDrops(ItemDropType.DIAMOND, numDiamonds, base.transform.localPosition, true);
+				Singleton<ClickGame>.Instance.CreateItemDrops(ItemDropType.DIAMOND, numDiamonds, transform.localPosition, true);
 				Singleton<PlayerDataManager>.Instance.IncrementNumEarthwormsDroppedDiamonds();
 			}
 			else
@@ -72,7 +72,7 @@ public class Earthworm : SpineCharacterBase
 					coinAmount = 1;
 				}
 				
-				Singleton<ClickGame>.Instance.CreateItemDrops(ItemDropType.COIN, coinAmount, base.transform.localPosition, true);
+				Singleton<ClickGame>.Instance.CreateItemDrops(ItemDropType.COIN, coinAmount, transform.localPosition, true);
 			}
 		}, .1f);
 		PlayAnimation(EarthwormAnimationType.Disappear, false);

@@ -186,11 +186,11 @@ public class PlanetTimeline {
 
 
 		// every 25 till finished
-		for( int i=1; i<System.Math.Floor((double)mPlanet.numLayers/25.0); i++ ) {
+		for( int i=1; i<System.Math.Floor(mPlanet.numLayers/25.0); i++ ) {
 			PrintLayerInfo(i*25, ref planetLayerInfo );
 		}
 
-		for( int i=1; i<System.Math.Floor((double)mPlanet.numLayers/1000.0); i++ ) {
+		for( int i=1; i<System.Math.Floor(mPlanet.numLayers/1000.0); i++ ) {
 			PrintLayerInfo(i*1000, ref planetLayerInfo );
 		}
 

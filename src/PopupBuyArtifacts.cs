@@ -228,7 +228,7 @@ public class PopupBuyArtifacts : PopupBase
 		
 		// Delayed on the game object because this popup is dismissed right after and may no longer
 		// run callbacks.
-		MonoExtensions.CallActionDelayed(Singleton<ClickGame>.Instance, () =>
+		Singleton<ClickGame>.Instance.CallActionDelayed(() =>
 		{
 			//show review prompt on first artifact purchase
 			CheckAndShowReviewPrompt();

@@ -138,7 +138,7 @@ public class PopupCoreSampleComic : PopupBase
 	private void CreateClickShield()
 	{
 		var clickShieldPrefab = Resources.Load("PopupDarknessOverlay") as GameObject;
-		var clickShieldObj = Instantiate(clickShieldPrefab) as GameObject;
+		var clickShieldObj = Instantiate(clickShieldPrefab);
 		
 		this.mClickShield = clickShieldObj.GetComponent<tk2dSlicedSprite>();
 		// Four units larger than the screen and shifted by -2 below, so it overhangs every edge by

@@ -102,10 +102,7 @@ public class PopupPlanetProgress : PopupBase
 	/// </summary>
 	private void UpdateDepthLabel()
 	{
-		int layerId = this.mClickGame.curLayerId;
-		
-		// Convert
-		int depth = (layerId) * Singleton<ClickGame>.Instance.planetTimeline.metersPerBlockRow;
+		int depth = this.mClickGame.curLayerId * Singleton<ClickGame>.Instance.planetTimeline.metersPerBlockRow;
 
 		this.progressIndicatorLabel.text = L.Get("PlanetProgressDescription")
 			.Replace("[depth]", Helpers.GetFormattedDepth(depth));
