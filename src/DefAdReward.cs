@@ -9,7 +9,7 @@ public class DefAdReward : DefBase
 	/// </summary>
 	public double amount { get; private set; }
 	/// <summary>
-	/// With numAdsRequired, sets the reward's cost and unlock; used only through the reward data.
+	/// Rewarded ads watched to earn the reward; skipping costs diamondCostPerAd for each ad still missing.
 	/// </summary>
 	public int numAdsRequired { get; private set; }
 	public int diamondCostPerAd { get; private set; }

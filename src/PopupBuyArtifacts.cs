@@ -9,7 +9,8 @@ public class PopupBuyArtifacts : PopupBase
 	private const double FOSSIL_COST_INCREASE_EXPONENT_BASE = 1.80;
 	private const double FOSSIL_COST_MULTIPLIER = 3.0;
 	/// <summary>
-	/// Spent only after the player confirms; the button itself never checks the balance.
+	/// Spent only after the player confirms. The button stays enabled whatever the balance; its click
+	/// handler checks it.
 	/// </summary>
 	private const int REROLL_DIAMONDS_COST = 5;
 	

@@ -48,8 +48,8 @@ public class PopupDiamondStore : PopupBase
 	
 	public override void SetData(IGuiData thePopupData)
 	{
-		// Layout spans the screen height less a 10-unit margin at top and bottom, 347 units wide
-		// from x=5.
+		// Layout spans the screen height less 20, from 5 above the bottom to 15 below the top, 347
+		// units wide from x=5.
 		float UI_HEIGHT = Helpers.ScreenExtentsHeight - 20;
 		float boundsY = 5;
 		this.uiLayout.SetBounds(new Vector3(5, boundsY, 0),

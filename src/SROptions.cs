@@ -42,8 +42,7 @@ public class SROptions {
 	#endregion
 	#region Attributes
 	/// <summary>
-	/// Marks a property with an allowed numeric range, stored as Min and Max in that order despite
-	/// the constructor taking min first.
+	/// Marks a property with an allowed numeric range, from min to max.
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Property)]
 	public sealed class NumberRangeAttribute : Attribute {
