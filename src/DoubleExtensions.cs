@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 
 /// <summary>
-/// Short text for big numbers: 1.5K, 2.25M, 3B, 4T, then 1aa, 1ab... or 1.5e6 while the player has
+/// Short text for big numbers: 1.5K, 2.25M, 3B, 4T, then 1aa, 1ab... or 1.5e+6 while the player has
 /// scientific notation on.
 /// </summary>
 public static class DoubleExtensions
